@@ -1,0 +1,76 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Security;
+using Microsoft.Win32.SafeHandles;
+using Layout;
+using std;
+
+namespace CyraTo
+{
+	/// <summary>
+	/// Owns one native histogram-colors shared pointer. MiplImageHistogram holds two of these
+	/// handles.
+	/// </summary>
+	public class HistogramColorsHandle : SafeHandleZeroOrMinusOneIsInvalid
+	{
+		protected unsafe HistogramColorsSharedPtr* pPtr;
+
+		protected ulong _gcPressure;
+
+		[SecurityTreatAsSafe]
+		[SecurityCritical]
+		public unsafe HistogramColorsHandle()
+			: base(ownsHandle: true)
+		{
+			this.pPtr = null;
+			this._gcPressure = 0;
+		}
+
+		[SecurityCritical]
+		protected unsafe override bool ReleaseHandle()
+		{
+			// Skipped while invalid. Once released, the zeroed handle keeps a repeat release from
+			// deleting twice.
+			if (!base.IsInvalid)
+			{
+				HistogramColorsSharedPtr* ptr = this.pPtr;
+				if (ptr != null)
+				{
+					Module1.DeleteHistogramColorsPtr(ptr, 1u);
+				}
+				this.handle = IntPtr.Zero;
+				this.RemoveGCPressure();
+			}
+			GC.KeepAlive(this);
+			return true;
+		}
+
+		[SecurityCritical]
+		protected void RemoveGCPressure()
+		{
+			var num = this._gcPressure;
+			if (num > 0)
+				GC.RemoveMemoryPressure((long)num);
+			_gcPressure = 0;
+		}
+
+		public void SetGCPressure(ulong gcPressure)
+		{
+			// A value of zero only clears the pressure; nothing new is added.
+			RemoveGCPressure();
+			_gcPressure = gcPressure;
+			if (gcPressure > 0)
+				GC.AddMemoryPressure((long)gcPressure);
+		}
+
+		[SecurityCritical]
+		[SpecialName]
+		public unsafe HistogramColors* op_MemberSelection()
+		{
+			 // The pointer belongs to the native object and must not outlive this handle.
+			 HistogramColors* num = Module1.GetHistogramColorsFromPtr((HistogramColorsPtrBase*)this.pPtr);
+			GC.KeepAlive(this);
+			return num;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using CyraTo;
+
+namespace CyraTo;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class MiplCameraProfiles
+{
+}

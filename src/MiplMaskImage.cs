@@ -1,0 +1,137 @@
+using System;
+using System.Runtime.CompilerServices;
+using Common.ImageProcessing.Primitives;
+using CyraTo;
+using Layout;
+
+namespace CyraTo;
+
+public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
+{
+	private readonly MaskImageHandle _maskImage;
+
+	private readonly MaskDataHandle _maskData;
+
+	private IntRect _requestedRectangle;
+
+	public virtual unsafe int GetWidth()
+	{
+		// Each accessor casts the mask-image pointer to MaskData*, so these calls depend on that
+		// layout cast. GC.KeepAlive keeps this object, and its handles, from being finalized while
+		// native code is running.
+		int result = Module1.GetMaskWidth((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe int GetHeight()
+	{
+		int result = Module1.GetMaskHeight((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe uint GetArea()
+	{
+		uint result = (uint)Module1.GetMaskArea((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe int GetSizeInMBytes()
+	{
+		// The native size is narrowed to int here, so values beyond int.MaxValue would wrap.
+		int result = (int)Module1.GetMaskSizeInMBytes((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe void SetFilled()
+	{
+		Module1.SetMaskFilled((_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void SetEmpty()
+	{
+		Module1.SetMaskEmpty((_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void SetFillWith(float value)
+	{
+		Module1.SetMaskFillWith((_maskImage).op_MemberSelection(), value);
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void Invert()
+	{
+		Module1.InvertMask((_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+	}
+
+	public virtual void UnionWithMask(IMiplMaskImage mask)
+	{
+	}
+
+	public virtual unsafe int ZeroPixelsCount()
+	{
+		int result = (int)Module1.GetMaskZeroPixelsCount((_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	/// <summary>
+	/// The requested size reports the visual size, not _requestedRectangle.
+	/// </summary>
+	public virtual uint RequestedImageWidth()
+	{
+		return VisualWidth();
+	}
+
+	public virtual uint RequestedImageHeight()
+	{
+		return VisualHeight();
+	}
+
+	public virtual unsafe uint GetBytesCount()
+	{
+		uint result = (uint)Module1.GetMaskBytesCount((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual bool IsMelissaRGB()
+	{
+		return true;
+	}
+
+	public virtual MiplGLTextureFormat GetDataFormat()
+	{
+		// Matches single-channel 32-bit float mask data.
+		return MiplGLTextureFormat.R32F;
+	}
+
+	protected virtual void Dispose(bool disposing)
+	{
+		if (disposing)
+		{
+			// The nested finally still disposes the image handle when disposing the data handle
+			// throws.
+			try
+			{
+				((MaskDataHandle)_maskData).Dispose();
+			}
+			finally
+			{
+				((MaskImageHandle)_maskImage).Dispose();
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,14 @@
+using Common.ImageProcessing.Primitives;
+using CyraTo;
+
+namespace CyraTo;
+
+/// <summary>
+/// Temperature and tint pair with no range enforced here.
+/// </summary>
+public class TemperatureTintData
+{
+    public float Temperature;
+
+    public float Tint;
+}
