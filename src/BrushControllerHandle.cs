@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe BrushControllerHandle(BrushControllerSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -69,7 +76,7 @@ namespace CyraTo
 		{
 			 // The pointer stays usable only while this handle lives; KeepAlive guarantees that
 			 // during the call.
-			 BrushController* num = Module1.GetBrushControllerFromPtr((BrushControllerPtrBase*)this.pPtr);
+			 BrushController* num = Module1.ReadBrushController((IBrushControllerHolder*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

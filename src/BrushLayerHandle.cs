@@ -24,6 +24,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe BrushLayerHandle(BrushLayerSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{

@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe BrushSettingHandle(BrushSettingSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -67,7 +74,7 @@ namespace CyraTo
 		[SecurityCritical]
 		public unsafe BrushSetting* op_MemberSelection()
 		{
-			 BrushSetting* num = Module1.GetBrushSettingFromPtr((BrushSettingPtrBase*)this.pPtr);
+			 BrushSetting* num = Module1.ReadBrushSetting((IBrushHolder*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

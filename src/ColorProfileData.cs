@@ -15,8 +15,19 @@ public class ColorProfileData : IDisposable
 
     public int FileDataLength;
 
+    public ColorProfileData()
+    {
+        FileData = new FileDataNativeHandle();
+        IsUseDefaultColorProfile = true;
+    }
+
+    /// <summary>
+    /// Goes back to the default profile; the file data counts no bytes.
+    /// </summary>
     public void ResetProfile()
     {
+        IsUseDefaultColorProfile = true;
+        FileDataLength = 0;
     }
 
     /// <summary>

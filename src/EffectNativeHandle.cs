@@ -64,6 +64,13 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
+    public unsafe EffectNativeHandle(std.bhl* ptr)
+        : this()
+    {
+        pPtr = ptr;
+        handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Replaces the registered pressure rather than accumulating it.
     /// </summary>

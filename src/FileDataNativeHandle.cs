@@ -59,6 +59,13 @@ public class FileDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
+    public unsafe FileDataNativeHandle(std.bhb* ptr)
+        : this()
+    {
+        pPtr = ptr;
+        handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Replaces the registered size; zero clears it without adding new pressure.
     /// </summary>

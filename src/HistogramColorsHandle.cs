@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe HistogramColorsHandle(HistogramColorsSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -68,7 +75,7 @@ namespace CyraTo
 		public unsafe HistogramColors* op_MemberSelection()
 		{
 			 // The pointer belongs to the native object and must not outlive this handle.
-			 HistogramColors* num = Module1.GetHistogramColorsFromPtr((HistogramColorsPtrBase*)this.pPtr);
+			 HistogramColors* num = Module1.ReadHistogramColors((IHistogramColorsHolder*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

@@ -60,6 +60,13 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
+    public unsafe ImageDataNativeHandle(std.fk* ptr)
+        : this()
+    {
+        pPtr = ptr;
+        handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Replaces the registered size; pass the buffer's byte size so the GC schedules collections to
     /// match.
@@ -82,7 +89,7 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     [SecurityCritical]
     public unsafe Layout.ml* op_MemberSelection()
     {
-        Layout.ml* result = Module1.LoadImageData((std.lc*)pPtr);
+        Layout.ml* result = Module1.GetPointer(pPtr);
         GC.KeepAlive(this);
         return result;
     }

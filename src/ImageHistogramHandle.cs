@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe ImageHistogramHandle(ImageHistogramSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -69,7 +76,7 @@ namespace CyraTo
 		public unsafe ImageHistogram* op_MemberSelection()
 		{
 			 // Valid only while this handle is alive, hence the KeepAlive after the native call.
-			 ImageHistogram* num = Module1.GetImageHistogramFromPtr((ImageHistogramPtrBase*)this.pPtr);
+			 ImageHistogram* num = Module1.ReadImageHistogram((IImageHistogramHolder*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

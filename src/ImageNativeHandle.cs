@@ -59,6 +59,13 @@ public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 		_gcPressure = 0uL;
 	}
 
+	public unsafe ImageNativeHandle(std.la* ptr)
+		: this()
+	{
+		pPtr = ptr;
+		handle = (IntPtr)ptr;
+	}
+
 	/// <summary>
 	/// Replaces any earlier amount rather than adding to it; for example setting 100 and then 40
 	/// leaves 40 registered.

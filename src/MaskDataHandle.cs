@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe MaskDataHandle(MaskDataSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -70,7 +77,7 @@ namespace CyraTo
 		{
 			 // The pointer is only meaningful while this handle is alive, which is why KeepAlive
 			 // follows the call.
-			 MaskData* num = Module1.GetMaskDataFromPtr((MaskDataPtrBase*)this.pPtr);
+			 MaskData* num = (MaskData*)Module1.ReadMaskImageFromHolder((IMaskHolder*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

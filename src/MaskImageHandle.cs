@@ -26,6 +26,13 @@ namespace CyraTo
 			this._gcPressure = 0;
 		}
 
+		public unsafe MaskImageHandle(MaskImageSharedPtr* ptr)
+			: this()
+		{
+			pPtr = ptr;
+			handle = (IntPtr)ptr;
+		}
+
 		[SecurityCritical]
 		protected unsafe override bool ReleaseHandle()
 		{
@@ -72,7 +79,7 @@ namespace CyraTo
 		{
 			 // The returned pointer points into native memory owned by this handle and is only
 			 // valid while the handle is not released.
-			 MaskImage* num = Module1.LoadMaskImageFromBih((MaskImagePtrBase*)this.pPtr);
+			 MaskImage* num = Module1.LoadMaskImageFromBih((bih*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

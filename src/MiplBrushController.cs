@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Common.ImageProcessing.Primitives;
 using Layout;
+using std;
 using CyraTo;
 
 namespace CyraTo;
@@ -16,6 +17,56 @@ public partial class MiplBrushController : IDisposable
 	private ImageOrientationEnum _imageOrientation;
 
 	private readonly BrushLayerHandle _layer;
+
+	/// <summary>
+	/// Makes the engine's brush setting, a layer of width by height and the controller that paints
+	/// the layer's mask with that setting.
+	/// </summary>
+	public unsafe MiplBrushController(int width, int height)
+	{
+		BrushSettingSharedPtr* setting = (BrushSettingSharedPtr*)Module1.@new(16uL);
+		Module1.CreateBrushSetting(setting);
+		_brushSetting = new BrushSettingHandle(setting);
+		BrushLayerSharedPtr* layer = (BrushLayerSharedPtr*)Module1.@new(16uL);
+		Module1.CreateBrushLayer(layer, width, height);
+		_layer = new BrushLayerHandle(layer);
+		BrushControllerSharedPtr* controller = (BrushControllerSharedPtr*)Module1.@new(16uL);
+		Module1.CreateBrushController(controller, setting, layer);
+		_brushController = new BrushControllerHandle(controller);
+		_imageOrientation = ImageOrientationEnum.TopLeftSide;
+	}
+
+	/// <summary>
+	/// The controller's whole mask, shared with it; null when the controller holds none.
+	/// </summary>
+	public unsafe MiplMaskImage GetFullMask()
+	{
+		MaskImageSharedPtr* image = (MaskImageSharedPtr*)Module1.@new(16uL);
+		MaskDataSharedPtr* data = (MaskDataSharedPtr*)Module1.@new(16uL);
+		Module1.GetFullMask(_brushController.op_MemberSelection(), image, data);
+		GC.KeepAlive(this);
+		var maskImage = new MaskImageHandle(image);
+		var maskData = new MaskDataHandle(data);
+		if (Module1.IsNullBhq((bhq*)image, null))
+		{
+			maskData.Dispose();
+			maskImage.Dispose();
+			return null;
+		}
+		return new MiplMaskImage(maskImage, maskData);
+	}
+
+	/// <summary>
+	/// Lets the controller drop what it holds before the handles release it.
+	/// </summary>
+	private unsafe void ReleaseNativeResources()
+	{
+		if (!_brushController.IsClosed)
+		{
+			Module1.ReleaseBrushController(_brushController.op_MemberSelection());
+		}
+		GC.KeepAlive(this);
+	}
 
 	/// <summary>
 	/// Any mode other than Brush, Extended_Brush or Erase maps to EraseDodgeNBurn, so unknown

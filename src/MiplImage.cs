@@ -18,6 +18,42 @@ public partial class MiplImage : IMiplImage
 
     private IConvertImageHelper _helper;
 
+    internal MiplImage(ImageNativeHandle image, IResultFactory factory, IConvertImageHelper helper)
+    {
+        _image = image;
+        _factory = factory;
+        _helper = helper;
+    }
+
+    /// <summary>
+    /// The engine's image, for the layers and the editing session built on it.
+    /// </summary>
+    internal unsafe Layout.Image* GetNativeImage()
+    {
+        Layout.Image* result = _image.op_MemberSelection();
+        GC.KeepAlive(this);
+        return result;
+    }
+
+    /// <inheritdoc />
+    public virtual unsafe IMiplImageData GetImageData(IntSize requestedSize)
+    {
+        // The engine fits the image inside the requested size; the data keeps the request beside
+        // the size it got.
+        Layout.ez size;
+        std.fk* data = (std.fk*)Module1.@new(16uL);
+        Module1.mipl_Image_getImageData(_image.op_MemberSelection(), Module1.ToNative(&size, requestedSize), data);
+        GC.KeepAlive(this);
+        return new MiplImageData(new ImageDataNativeHandle(data), requestedSize, _factory, _helper);
+    }
+
+    private void DisposeManaged()
+    {
+        _imageTemperatureTint = null;
+        _factory = null;
+        _helper = null;
+    }
+
     /// <inheritdoc />
     public virtual unsafe MiplImageLoadStateEnum GetLoadState()
     {

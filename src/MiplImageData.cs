@@ -21,6 +21,20 @@ public partial class MiplImageData : IMiplImageData, ICommonImage
     /// </summary>
     private IntSize _requestedSize;
 
+    internal MiplImageData(ImageDataNativeHandle imageData, IntSize requestedSize, IResultFactory factory, IConvertImageHelper helper)
+    {
+        _imageData = imageData;
+        _requestedSize = requestedSize;
+        _factory = factory;
+        _helper = helper;
+    }
+
+    private void DisposeManaged()
+    {
+        _factory = null;
+        _helper = null;
+    }
+
     /// <inheritdoc />
     public virtual unsafe int GetWidth()
     {

@@ -65,6 +65,13 @@ namespace CyraTo
       _gcPressure = 0;
     }
 
+    public unsafe SafeImageLayerHandle(std.ImageLayerPtr* ptr)
+      : this()
+    {
+      pPtr = ptr;
+      handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Any earlier pressure is removed before the new amount is registered, so the total never
     /// stacks.
@@ -87,7 +94,7 @@ namespace CyraTo
     {
       // The raw pointer is valid only while this handle lives; KeepAlive covers just the native
       // call itself.
-      var p = Module1.LoadImageLayer((std.ImageLayerPtrBase*)pPtr); // managed accessor to this->get()
+      var p = Module1.LoadImageLayer((std.blp*)pPtr); // managed accessor to this->get()
       GC.KeepAlive(this);
       return p;
     }
@@ -104,6 +111,18 @@ namespace CyraTo
   {
     private readonly SafeImageLayerHandle _imageLayer;
     private uint _id;
+
+    /// <summary>
+    /// Makes the engine's layer showing the image.
+    /// </summary>
+    public unsafe MiplImageLayer(uint id, IMiplImage image)
+    {
+      var layer = (std.ImageLayerPtr*)Module1.@new(16uL);
+      Module1.CreateImageLayer(layer, ((MiplImage)image).GetNativeImage());
+      _imageLayer = new SafeImageLayerHandle(layer);
+      _id = id;
+      GC.KeepAlive(image);
+    }
 
     #region Методы IMiplBaseLayer
 

@@ -55,6 +55,40 @@ namespace CyraTo
       return OpenImage(fileName, ImageOpenFlagWrapper.NEW_RAW_READ | ImageOpenFlagWrapper.APPLY_RAW_DEVELOP, id);
     }
 
+    public virtual IResult<MiplImageLoadResult> OpenImage(string fileName, ImageOpenFlagWrapper flags, long id)
+    {
+      return OpenImage(fileName, new IntSize(), flags, id, "");
+    }
+
+    /// <summary>
+    /// An empty size opens the image whole; any other size has the image fitted inside it, aspect
+    /// kept. The image is null unless the engine answers IR_OK.
+    /// </summary>
+    public virtual unsafe IResult<MiplImageLoadResult> OpenImage(string fileName, IntSize sizeResult, ImageOpenFlagWrapper flags, long id, string profile)
+    {
+      var loadResult = new MiplImageLoadResult();
+      var image = (std.la*)Module1.@new(16uL);
+      Layout.ez size;
+      char* path;
+      char* profileName;
+      using (new msclr.interop.UnicodeStringMarshaler(&path, fileName))
+      using (new msclr.interop.UnicodeStringMarshaler(&profileName, profile))
+      {
+        // The id is truncated to int, as in CancelLoad.
+        loadResult.LoadResult = Module1.OpenImage(Module1.GetImageReader(), image, path, Module1.ToNative(&size, sizeResult), (int)flags, (int)id, profileName);
+      }
+      if (loadResult.LoadResult == MiplReaderErrorCode.IR_OK)
+      {
+        loadResult.Image = new MiplImage(new ImageNativeHandle(image), _factory, _helper);
+      }
+      else
+      {
+        Module1.DeleteImage(image, 1u);
+      }
+      GC.KeepAlive(this);
+      return _factory.CreateResult<MiplImageLoadResult>().SetResult(loadResult);
+    }
+
     public virtual unsafe IResult<IImageReader> CancelLoad(long id)
     {
       // The id is truncated to int; ids outside the int range cancel some other task.

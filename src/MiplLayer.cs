@@ -70,6 +70,13 @@ namespace CyraTo
       _gcPressure = 0;
     }
 
+    public unsafe SafeAdjustmentLayerHandle(std.AdjustmentLayerPtr* ptr)
+      : this()
+    {
+      pPtr = ptr;
+      handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Replaces rather than adds: the previous amount is removed first. Values above long.MaxValue
     /// overflow the cast.
@@ -92,7 +99,7 @@ namespace CyraTo
     {
       // Returns a raw native pointer; KeepAlive stops the handle being finalized before the native
       // call returns, but the pointer must not outlive this handle.
-      var p = Module1.LoadAdjustmentLayer((std.AdjustmentLayerPtrBase*)pPtr); // managed accessor to this->get()
+      var p = Module1.LoadAdjustmentLayer((std.bid*)pPtr); // managed accessor to this->get()
       GC.KeepAlive(this);
       return p;
     }
@@ -111,6 +118,40 @@ namespace CyraTo
     private readonly SafeAdjustmentLayerHandle _adjustmentLayer;
     private List<MiplEffect> _effects;
     private uint _id;
+
+    /// <summary>
+    /// Makes the engine's adjustment layer applying the effects, in their order.
+    /// </summary>
+    public unsafe MiplAdjustmentLayer(uint id, List<MiplEffect> effects)
+    {
+      var layer = (std.AdjustmentLayerPtr*)Module1.@new(16uL);
+      Module1.CreateAdjustmentLayer(layer);
+      _adjustmentLayer = new SafeAdjustmentLayerHandle(layer);
+      _effects = new List<MiplEffect>(effects);
+      _id = id;
+      for (var idx = 0; idx < _effects.Count; ++idx)
+      {
+        Module1.AddLayerEffect(_adjustmentLayer.op_MemberSelection(), _effects[idx].GetNativeEffect());
+      }
+    }
+
+    /// <summary>
+    /// False when the effect is not on this layer.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public unsafe bool RemoveEffect(MiplEffect effect)
+    {
+      var idx = _effects.IndexOf(effect);
+      if (idx < 0)
+      {
+        return false;
+      }
+
+      Module1.RemoveLayerEffect(_adjustmentLayer.op_MemberSelection(), (ulong)idx);
+      _effects.RemoveAt(idx);
+      GC.KeepAlive(this);
+      return true;
+    }
 
     #region Методы IMiplBaseLayer
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Common.ImageProcessing.Primitives;
 using CyraTo;
@@ -13,6 +14,14 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	private readonly MaskDataHandle _maskData;
 
 	private IntRect _requestedRectangle;
+
+	internal MiplMaskImage(MaskImageHandle maskImage, MaskDataHandle maskData)
+	{
+		_maskImage = maskImage;
+		_maskData = maskData;
+		// A full mask is requested whole.
+		_requestedRectangle = new IntRect(0, 0, GetWidth(), GetHeight());
+	}
 
 	public virtual unsafe int GetWidth()
 	{
@@ -70,8 +79,15 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 		GC.KeepAlive(this);
 	}
 
-	public virtual void UnionWithMask(IMiplMaskImage mask)
+	/// <summary>
+	/// Each pixel keeps the larger of its own value and the other mask's.
+	/// </summary>
+	public virtual unsafe void UnionWithMask(IMiplMaskImage mask)
 	{
+		MiplMaskImage other = (MiplMaskImage)mask;
+		Module1.UniteMasks((_maskImage).op_MemberSelection(), (other._maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		GC.KeepAlive(other);
 	}
 
 	public virtual unsafe int ZeroPixelsCount()
@@ -84,6 +100,16 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	/// <summary>
 	/// The requested size reports the visual size, not _requestedRectangle.
 	/// </summary>
+	public virtual uint VisualWidth()
+	{
+		return (uint)GetWidth();
+	}
+
+	public virtual uint VisualHeight()
+	{
+		return (uint)GetHeight();
+	}
+
 	public virtual uint RequestedImageWidth()
 	{
 		return VisualWidth();
@@ -97,6 +123,26 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	public virtual unsafe uint GetBytesCount()
 	{
 		uint result = (uint)Module1.GetMaskBytesCount((MaskData*)(_maskImage).op_MemberSelection());
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	/// <summary>
+	/// The mask's bytes as the engine deflates them.
+	/// </summary>
+	public unsafe List<byte> CompressMaskData()
+	{
+		std.fb compressed;
+		Module1.CompressMask((_maskImage).op_MemberSelection(), &compressed);
+		// The byte vector holds its start in its first field and its end in the second.
+		byte* first = Module1.LoadBytePointer(&compressed);
+		byte* last = *((byte**)&compressed + 1);
+		var result = new List<byte>((int)(last - first));
+		for (byte* current = first; current != last; current++)
+		{
+			result.Add(*current);
+		}
+		Module1.DestroyFb(null, &compressed);
 		GC.KeepAlive(this);
 		return result;
 	}

@@ -11,6 +11,11 @@ public class MiplParameter : IMiplParameter, IParameter, IDisposable
 {
     private readonly ParameterNativeHandle _parameter;
 
+    internal MiplParameter(ParameterNativeHandle parameter)
+    {
+        _parameter = parameter;
+    }
+
     /// <inheritdoc />
     public virtual unsafe float GetMaxValue()
     {

@@ -480,6 +480,16 @@ internal partial class Module1
 		return new string(_src, startIndex, length);
 	}
 
+	/// <summary>
+	/// Copies a string the engine filled, then frees the engine's copy.
+	/// </summary>
+	internal unsafe static string ToManagedString(std.NativeString* value)
+	{
+		string result = msclr.interop.marshal_context.StringMarshaler.marshal_as(value, null);
+		Module1.DestroyNativeString(value);
+		return result;
+	}
+
 	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, al.__clr_placement_new_t __unnamed002)
 	{
 		return _Where;
@@ -1213,6 +1223,17 @@ internal partial class Module1
 			result = Layout.ComposerBrushMode.BRUSH;
 			break;
 		}
+		return result;
+	}
+
+	/// <summary>
+	/// The engine's preview context for the area of the image the editor shows, at its scale.
+	/// </summary>
+	internal unsafe static Layout.PreviewContext ToNative(Common.ImageProcessing.Base.ImageContext imageContext)
+	{
+		Layout.PreviewContext result;
+		Layout.er area;
+		Module1.ConstructPreviewContext(&result, Module1.ToNative(&area, imageContext.VisibleArea), imageContext.Scale);
 		return result;
 	}
 

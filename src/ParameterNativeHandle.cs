@@ -62,6 +62,13 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
+    public unsafe ParameterNativeHandle(std.bhk* ptr)
+        : this()
+    {
+        pPtr = ptr;
+        handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// Replaces any earlier pressure; passing zero only removes it.
     /// </summary>
@@ -83,7 +90,7 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     [SpecialName]
     public unsafe Layout.Parameter* op_MemberSelection()
     {
-        var result = Module1.LoadParameter((std.biu*)pPtr);
+        var result = Module1.ReadBiuParameter((IParameterHolder*)pPtr);
         GC.KeepAlive(this);
         return result;
     }

@@ -60,6 +60,13 @@ public class ProfileNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
+    public unsafe ProfileNativeHandle(std.ff* ptr)
+        : this()
+    {
+        pPtr = ptr;
+        handle = (IntPtr)ptr;
+    }
+
     /// <summary>
     /// The previous pressure is removed before the new one is added, so amounts never accumulate.
     /// </summary>

@@ -29,6 +29,17 @@ namespace ImageProcessing
         public virtual event Action ImageDataChanged;
 
         /// <summary>
+        /// Starts the engine's editing session on the image and hands it the callbacks it raises.
+        /// </summary>
+        public unsafe MiplApi(CyraTo.MiplImage image, IntPtr eraseWiresCallback, IntPtr eraseDustCallback, IntPtr eraseMaskedCallback, IntPtr colorPickerCallback)
+        {
+            // ReleaseNativeComposer destroys the composer and frees this 16-byte block.
+            _miplApi = (Layout.Composer*)Module1.@new(16ul);
+            Module1.CreateComposer(_miplApi, image.GetNativeImage(), eraseWiresCallback, eraseDustCallback, eraseMaskedCallback, colorPickerCallback);
+            GC.KeepAlive(image);
+        }
+
+        /// <summary>
         /// Concatenates the two parts and writes them as a single trace line.
         /// </summary>
         public void PrintCLI(string str, string @string)
@@ -43,6 +54,266 @@ namespace ImageProcessing
             // collection cannot run while the engine still uses the composer pointer. The other
             // wrappers end with the same call for the same reason.
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The session's layers in order, each with the ids of its edits.
+        /// </summary>
+        public unsafe IReadOnlyCollection<ExtendedLayerInfo> GetLayersInfo()
+        {
+            var layers = new List<ExtendedLayerInfo>();
+            ulong count = Module1.GetLayersCount(this._miplApi);
+            for (ulong idx = 0; idx < count; ++idx)
+            {
+                var edits = new List<string>();
+                ulong editsCount = Module1.GetLayerEditsCount(this._miplApi, idx);
+                for (ulong pos = 0; pos < editsCount; ++pos)
+                {
+                    std.NativeString editId;
+                    Module1.GetLayerEditId(this._miplApi, idx, pos, &editId);
+                    edits.Add(Module1.ToManagedString(&editId));
+                }
+
+                std.NativeString layerId;
+                Module1.GetLayerId(this._miplApi, idx, &layerId);
+                layers.Add(new ExtendedLayerInfo { Id = Module1.ToManagedString(&layerId), EditIds = edits });
+            }
+
+            GC.KeepAlive(this);
+            return layers;
+        }
+
+        public unsafe void RemoveLayer(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.RemoveLayer(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void RemoveInactiveEdits(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.RemoveInactiveEdits(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void ResetLayer(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.ResetLayer(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Brings a removed layer back at the position.
+        /// </summary>
+        public unsafe void ResurrectLayer(string layerId, ulong position)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.ResurrectLayer(this._miplApi, id, position);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe bool HasOnlyPresetChanges()
+        {
+            bool result = Module1.HasOnlyPresetChanges(this._miplApi);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// The parameters of the tool's effect for the layer, under the tool's name; empty when the
+        /// engine has no such tool or layer.
+        /// </summary>
+        public unsafe Dictionary<string, List<IParameter>> GetToolParameters(string layerId, ToolDescription toolDescription)
+        {
+            var result = new Dictionary<string, List<IParameter>>();
+            var effect = (std.bhl*)Module1.@new(16ul);
+            char* id;
+            char* name;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            using (new msclr.interop.UnicodeStringMarshaler(&name, toolDescription.Name))
+            {
+                Module1.GetToolEffect(this._miplApi, id, name, effect);
+            }
+
+            if (Module1.IsNullBhl(effect, null))
+            {
+                Module1.DeleteEffect(effect, 1u);
+            }
+            else
+            {
+                using (var tool = new CyraTo.MiplEffect(new CyraTo.EffectNativeHandle(effect), 0u))
+                {
+                    result.Add(toolDescription.Name, tool.GetParameters().ConvertAll(parameter => (IParameter)parameter));
+                }
+            }
+
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public unsafe void BeginDrawingForLayer(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.BeginDrawingForLayer(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void BeginDrawingForEdit(string editId, string layerId)
+        {
+            char* edit;
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&edit, editId))
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.BeginDrawingForEdit(this._miplApi, edit, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void BeginDrawingForEffectMask(string editId, string layerId)
+        {
+            char* edit;
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&edit, editId))
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.BeginDrawingForEffectMask(this._miplApi, edit, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void Stroke(Offset point, RoundBrushSettings brushSetting)
+        {
+            Layout.pm position;
+            Module1.Stroke(this._miplApi, Module1.ToNative(&position, point), brushSetting.Radius, brushSetting.Opacity);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The id of the edit the stroke went into.
+        /// </summary>
+        public unsafe string FinishStroke()
+        {
+            std.NativeString editId;
+            Module1.FinishStroke(this._miplApi, &editId);
+            GC.KeepAlive(this);
+            return Module1.ToManagedString(&editId);
+        }
+
+        public unsafe void SetBrushMode(Layout.ComposerBrushMode brushMode)
+        {
+            Module1.SetBrushMode(this._miplApi, brushMode);
+            GC.KeepAlive(this);
+        }
+
+        public unsafe string ClearMask()
+        {
+            std.NativeString editId;
+            Module1.ClearMask(this._miplApi, &editId);
+            GC.KeepAlive(this);
+            return Module1.ToManagedString(&editId);
+        }
+
+        public unsafe string FillMask()
+        {
+            std.NativeString editId;
+            Module1.FillMask(this._miplApi, &editId);
+            GC.KeepAlive(this);
+            return Module1.ToManagedString(&editId);
+        }
+
+        public unsafe string InvertMask()
+        {
+            std.NativeString editId;
+            Module1.InvertMask(this._miplApi, &editId);
+            GC.KeepAlive(this);
+            return Module1.ToManagedString(&editId);
+        }
+
+        public unsafe void SetShowMask(bool showMask)
+        {
+            Module1.SetShowMask(this._miplApi, showMask);
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void BeginEraseModeOnLayer(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.BeginEraseModeOnLayer(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void ResetCurrentEdit(string layerId)
+        {
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                Module1.ResetCurrentEdit(this._miplApi, id);
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void RestoreMasked()
+        {
+            Module1.RestoreMasked(this._miplApi);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The white balance that makes the picked pixel of the layer's image neutral; null for a
+        /// layer the session doesn't hold.
+        /// </summary>
+        public unsafe TemperatureTint GetWhiteBalanceForPickedPoint(string layerId, IntPoint point)
+        {
+            float temperature;
+            float tint;
+            bool found;
+            Layout.pn position;
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                found = Module1.GetWhiteBalanceForPickedPoint(this._miplApi, id, Module1.ToNative(&position, point), &temperature, &tint);
+            }
+            GC.KeepAlive(this);
+            return found ? new TemperatureTint { Temperature = temperature, Tint = tint } : null;
+        }
+
+        /// <summary>
+        /// The layer image's size and file; null for a layer the session doesn't hold.
+        /// </summary>
+        public unsafe ImgMetadata GetMetadata(string layerId)
+        {
+            int width;
+            int height;
+            bool found;
+            std.NativeString fileName;
+            char* id;
+            using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
+            {
+                found = Module1.GetMetadata(this._miplApi, id, &width, &height, &fileName);
+            }
+            GC.KeepAlive(this);
+            return found ? new ImgMetadata { Width = width, Height = height, FileName = Module1.ToManagedString(&fileName) } : null;
         }
 
         public unsafe void SetContext(Layout.PreviewContext context)
@@ -154,7 +425,7 @@ namespace ImageProcessing
         }
     }
 
-    internal partial class Composer : BaseComposer, IComposer
+    public partial class Composer : BaseComposer, IComposer
     {
         /// <summary>
         /// These delegate types fix the unmanaged signatures that the engine invokes through
@@ -180,6 +451,18 @@ namespace ImageProcessing
         private float _aspectX;
         private float _aspectY;
         private IntSize _originalSize;
+
+        /// <summary>
+        /// Opens the engine's editing session on the image, with the image as its one layer.
+        /// </summary>
+        public Composer(CyraTo.IMiplImage image)
+        {
+            _eraseWiresCallback = CreateEraseWiresCallback();
+            _eraseDustCallback = CreateEraseDustCallback();
+            _eraseMaskedCallback = CreateEraseMaskedCallback();
+            _colorPickerCallback = CreateColorPickerCallback();
+            _miplApi = new MiplApi((CyraTo.MiplImage)image, _eraseWiresCallback, _eraseDustCallback, _eraseMaskedCallback, _colorPickerCallback);
+        }
 
         public override void SetContext(ImageContext imageContext)
         {
@@ -398,6 +681,15 @@ namespace ImageProcessing
         /// Invoked from native code through the erase function pointer, and simply re-raises the
         /// request on the base class for editor subscribers.
         /// </summary>
+        /// <summary>
+        /// Invoked from native code with the picked pixel, rendered as one RGB32F value.
+        /// </summary>
+        private unsafe void RaiseMiplColorPickerRequested(Layout.RenderedData* data)
+        {
+            float* pixel = (float*)Module1.mipl_RenderedData_getData(data);
+            RaiseColorPickerRequested(new Color(pixel[0], pixel[1], pixel[2]));
+        }
+
         private void RaiseMiplEraseWiresRequested()
         {
             RaiseEraseWiresRequested();

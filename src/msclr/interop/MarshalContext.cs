@@ -59,6 +59,13 @@ namespace msclr.interop
       *_to_object = (char*)_ip.ToPointer();
     }
 
+    private void FreeString()
+    {
+      // Zeroed after freeing, so a second call frees nothing.
+      Marshal.FreeHGlobal(_ip);
+      _ip = IntPtr.Zero;
+    }
+
     ~UnicodeStringMarshaler()
     {
       Dispose(false);

@@ -1,0 +1,7 @@
+namespace msclr.interop.details
+{
+    /// <summary>
+    /// A native character buffer's holder; its first field is the buffer.
+    /// </summary>
+    public struct bol { }
+}
