@@ -55,10 +55,6 @@ internal partial class Module1
         }
     }
 
-    private delegate void EngineCallback();
-
-    private unsafe delegate void EngineRenderedCallback(Layout.RenderedData* data);
-
     private static unsafe EngineComposer Session(Layout.Composer* _Composer)
     {
         return EngineHeld<EngineComposer>(_Composer);
@@ -278,7 +274,7 @@ internal partial class Module1
         EngineString(_EditId, session.TargetEdit?.Id ?? string.Empty);
         if (session.EraseLayer != null)
         {
-            Marshal.GetDelegateForFunctionPointer<EngineCallback>(session.EraseMaskedCallback)();
+            ((delegate* unmanaged[Stdcall]<void>)session.EraseMaskedCallback)();
         }
     }
 
@@ -428,7 +424,7 @@ internal partial class Module1
         *_Tint = 150f * (green - (red + blue) / 2f) / sum;
 
         void* rendered = EnginePointer(picked);
-        Marshal.GetDelegateForFunctionPointer<EngineRenderedCallback>(Session(_Composer).ColorPickerCallback)((Layout.RenderedData*)rendered);
+        ((delegate* unmanaged[Stdcall]<Layout.RenderedData*, void>)Session(_Composer).ColorPickerCallback)((Layout.RenderedData*)rendered);
         GCHandle.FromIntPtr((IntPtr)rendered).Free();
         return true;
     }
