@@ -14,14 +14,16 @@ public class MiplGLRenderer
         Module1.mipl_GLRenderer_tearDown();
     }
 
-    public static ICommonImageInfo CreatedNewImageInfo(BitmapSource bitmapSource, string colorProfile)
-    {
-        return new ImageProcessing.CreatedImageInfo(bitmapSource, colorProfile);
-    }
-
+    // Declared before the BitmapSource overload: Mono binds a call to the first overload whose
+    // signature matches, reading each in turn, and without WPF it cannot read that one's.
     public static ICommonImageInfo CreatedNewImageInfo(string fileName, string colorProfile)
     {
         return new ImageProcessing.CreatedImageInfo(fileName, colorProfile);
+    }
+
+    public static ICommonImageInfo CreatedNewImageInfo(BitmapSource bitmapSource, string colorProfile)
+    {
+        return new ImageProcessing.CreatedImageInfo(bitmapSource, colorProfile);
     }
 
     /// <summary>
