@@ -113,7 +113,7 @@ internal partial class Module1
 
     /// <summary>
     /// The engine's one image reader. Loads run at once, so a load can only be cancelled before it
-    /// starts, by its id.
+    /// starts, by its id. Callers on several threads share it under one lock.
     /// </summary>
     internal class EngineImageReader
     {
@@ -123,13 +123,18 @@ internal partial class Module1
 
     private static unsafe void* _imageReader;
 
+    private static readonly object _imageReaderLock = new object();
+
     internal static unsafe Layout.ImageReader* GetImageReader()
     {
-        if (_imageReader == null)
+        lock (_imageReaderLock)
         {
-            _imageReader = EnginePointer(new EngineImageReader());
+            if (_imageReader == null)
+            {
+                _imageReader = EnginePointer(new EngineImageReader());
+            }
+            return (Layout.ImageReader*)_imageReader;
         }
-        return (Layout.ImageReader*)_imageReader;
     }
 
     /// <summary>
@@ -137,22 +142,31 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void TearDownImageReader()
     {
-        if (_imageReader != null)
+        lock (_imageReaderLock)
         {
-            GCHandle.FromIntPtr((IntPtr)_imageReader).Free();
-            _imageReader = null;
+            if (_imageReader != null)
+            {
+                GCHandle.FromIntPtr((IntPtr)_imageReader).Free();
+                _imageReader = null;
+            }
         }
     }
 
     internal static unsafe void CancelImageLoad(Layout.ImageReader* _Reader, int _Id)
     {
-        EngineObject<EngineImageReader>(_Reader).Cancelled.Add(_Id);
+        lock (_imageReaderLock)
+        {
+            EngineObject<EngineImageReader>(_Reader).Cancelled.Add(_Id);
+        }
     }
 
     internal static unsafe void CancelAllImageLoads(Layout.ImageReader* _Reader)
     {
-        var reader = EngineObject<EngineImageReader>(_Reader);
-        reader.Cancelled.UnionWith(reader.Running);
+        lock (_imageReaderLock)
+        {
+            var reader = EngineObject<EngineImageReader>(_Reader);
+            reader.Cancelled.UnionWith(reader.Running);
+        }
     }
 
     /// <summary>
@@ -163,16 +177,19 @@ internal partial class Module1
     {
         var reader = EngineObject<EngineImageReader>(_Reader);
         EngineHold(_Image, null);
-        if (reader.Cancelled.Remove(_Id))
-        {
-            return Layout.ImageReaderErrorCode.IR_FALSE;
-        }
         string fileName = EngineString(_FileName);
-        if (!File.Exists(fileName))
+        lock (_imageReaderLock)
         {
-            return Layout.ImageReaderErrorCode.IR_FILE_NOT_EXIST;
+            if (reader.Cancelled.Remove(_Id))
+            {
+                return Layout.ImageReaderErrorCode.IR_FALSE;
+            }
+            if (!File.Exists(fileName))
+            {
+                return Layout.ImageReaderErrorCode.IR_FILE_NOT_EXIST;
+            }
+            reader.Running.Add(_Id);
         }
-        reader.Running.Add(_Id);
         try
         {
             EngineImageData data = EngineImageData.Decode(fileName).FitInside(*(int*)_Size, *((int*)_Size + 1));
@@ -186,7 +203,10 @@ internal partial class Module1
         }
         finally
         {
-            reader.Running.Remove(_Id);
+            lock (_imageReaderLock)
+            {
+                reader.Running.Remove(_Id);
+            }
         }
     }
 

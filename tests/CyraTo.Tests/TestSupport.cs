@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Common.ImageProcessing.Primitives;
+using Xunit;
 
 namespace CyraTo.Tests
 {
@@ -31,6 +32,14 @@ namespace CyraTo.Tests
                 return this;
             }
         }
+    }
+
+    /// <summary>
+    /// Tests that share or tear down the engine's global state run alone, after the others.
+    /// </summary>
+    [CollectionDefinition("Engine global state", DisableParallelization = true)]
+    public class EngineGlobalState
+    {
     }
 
     internal static class TestImages
