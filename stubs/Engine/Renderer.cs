@@ -145,24 +145,4 @@ internal partial class Module1
         TearDownImageReader();
         mipl_GLRenderer_tearDown();
     }
-
-    internal static unsafe void DeleteFileData(std.bhb* _FileData, uint _Flags)
-    {
-        EngineRelease(_FileData, _Flags);
-    }
-
-    internal static unsafe void DeleteProfile(std.ff* _Profile, uint _Flags)
-    {
-        EngineRelease(_Profile, _Flags);
-    }
-
-    internal static unsafe void DeleteHistogramColorsPtr(std.HistogramColorsSharedPtr* _Colors, uint _Flags)
-    {
-        EngineRelease(_Colors, _Flags);
-    }
-
-    internal static unsafe void DeleteImageHistogramPtr(std.ImageHistogramSharedPtr* _Histogram, uint _Flags)
-    {
-        EngineRelease(_Histogram, _Flags);
-    }
 }
