@@ -97,9 +97,6 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 		return result;
 	}
 
-	/// <summary>
-	/// The requested size reports the visual size, not _requestedRectangle.
-	/// </summary>
 	public virtual uint VisualWidth()
 	{
 		return (uint)GetWidth();
@@ -110,6 +107,9 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 		return (uint)GetHeight();
 	}
 
+	/// <summary>
+	/// The requested size reports the visual size, not _requestedRectangle.
+	/// </summary>
 	public virtual uint RequestedImageWidth()
 	{
 		return VisualWidth();

@@ -681,15 +681,6 @@ namespace ImageProcessing
         /// Invoked from native code through the erase function pointer, and simply re-raises the
         /// request on the base class for editor subscribers.
         /// </summary>
-        /// <summary>
-        /// Invoked from native code with the picked pixel, rendered as one RGB32F value.
-        /// </summary>
-        private unsafe void RaiseMiplColorPickerRequested(Layout.RenderedData* data)
-        {
-            float* pixel = (float*)Module1.mipl_RenderedData_getData(data);
-            RaiseColorPickerRequested(new Color(pixel[0], pixel[1], pixel[2]));
-        }
-
         private void RaiseMiplEraseWiresRequested()
         {
             RaiseEraseWiresRequested();
@@ -703,6 +694,15 @@ namespace ImageProcessing
         private void RaiseMiplEraseMaskedRequested()
         {
             RaiseEraseMaskedRequested();
+        }
+
+        /// <summary>
+        /// Invoked from native code with the picked pixel, rendered as one RGB32F value.
+        /// </summary>
+        private unsafe void RaiseMiplColorPickerRequested(Layout.RenderedData* data)
+        {
+            float* pixel = (float*)Module1.mipl_RenderedData_getData(data);
+            RaiseColorPickerRequested(new Color(pixel[0], pixel[1], pixel[2]));
         }
 
         private void RaiseMiplEventProcessed()
