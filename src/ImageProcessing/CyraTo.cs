@@ -448,6 +448,7 @@ namespace ImageProcessing
         private IntPtr _eraseDustCallback;
         private IntPtr _eraseMaskedCallback;
         private IntPtr _colorPickerCallback;
+        private readonly List<GCHandle> _callbackHandles = new List<GCHandle>();
         private float _aspectX;
         private float _aspectY;
         private IntSize _originalSize;
@@ -648,21 +649,21 @@ namespace ImageProcessing
             // The handle roots the delegate. A function pointer from GetFunctionPointerForDelegate
             // stays callable only while its delegate is alive, so without the handle the engine
             // could call into a collected thunk.
-            GCHandle callbackHandle = GCHandle.Alloc(eraseDelegate);
+            _callbackHandles.Add(GCHandle.Alloc(eraseDelegate));
             return Marshal.GetFunctionPointerForDelegate(eraseDelegate);
 		}
 
         private IntPtr CreateEraseDustCallback()
         {
             EraseDelegate eraseDelegate = new EraseDelegate(RaiseMiplEraseDustRequested);
-            GCHandle callbackHandle = GCHandle.Alloc(eraseDelegate);
+            _callbackHandles.Add(GCHandle.Alloc(eraseDelegate));
             return Marshal.GetFunctionPointerForDelegate(eraseDelegate);
         }
 
         private IntPtr CreateEraseMaskedCallback()
         {
             EraseDelegate eraseDelegate = new EraseDelegate(RaiseMiplEraseMaskedRequested);
-            GCHandle callbackHandle = GCHandle.Alloc(eraseDelegate);
+            _callbackHandles.Add(GCHandle.Alloc(eraseDelegate));
             return Marshal.GetFunctionPointerForDelegate(eraseDelegate);
         }
 
@@ -673,7 +674,7 @@ namespace ImageProcessing
         private unsafe IntPtr CreateColorPickerCallback()
         {
             ColorPickerDelegate colorPicker = new ColorPickerDelegate(RaiseMiplColorPickerRequested);
-            GCHandle callbackHandle = GCHandle.Alloc(colorPicker);
+            _callbackHandles.Add(GCHandle.Alloc(colorPicker));
             return Marshal.GetFunctionPointerForDelegate(colorPicker);
         }
 
@@ -712,11 +713,14 @@ namespace ImageProcessing
 
         /// <summary>
         /// Uses the null-conditional call because the wrapper may not have been created. Repeated
-        /// calls are harmless, since the composer release clears its pointer.
+        /// calls are harmless, since the composer release clears its pointer. The callback handles
+        /// are freed once the engine's session is gone, and cleared so that none is freed twice.
         /// </summary>
         protected override void DisposeNative()
         {
             _miplApi?.Dispose();
+            _callbackHandles.ForEach(callbackHandle => callbackHandle.Free());
+            _callbackHandles.Clear();
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Common.ImageProcessing.Base;
 using Common.ImageProcessing.Base.Controls;
 using Common.ImageProcessing.Base.EditType;
@@ -197,6 +198,34 @@ namespace CyraTo.Tests
                 composer.EnableHighResolution();
                 Assert.Contains("brush: BRUSH, show mask: False, erase mode: off, quick preview: False, high resolution: True", Dump(composer));
             });
+        }
+
+        [Fact]
+        public void ADisposedSessionIsNoLongerHeldByItsCallbacks()
+        {
+            string path = TestImages.WritePng(8, 4);
+            IMiplImage image = TestImages.Open(path);
+            try
+            {
+                WeakReference session = OpenAndDispose(image);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+                Assert.False(session.IsAlive);
+            }
+            finally
+            {
+                ((IDisposable)image).Dispose();
+                File.Delete(path);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference OpenAndDispose(IMiplImage image)
+        {
+            var composer = new ImageProcessing.Composer(image);
+            composer.Dispose();
+            return new WeakReference(composer);
         }
 
         private static string Dump(IComposer composer)
