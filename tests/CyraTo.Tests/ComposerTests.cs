@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Common.ImageProcessing.Base;
 using Common.ImageProcessing.Base.Controls;
 using Common.ImageProcessing.Base.EditType;
@@ -203,29 +202,12 @@ namespace CyraTo.Tests
         [Fact]
         public void ADisposedSessionIsNoLongerHeldByItsCallbacks()
         {
-            string path = TestImages.WritePng(8, 4);
-            IMiplImage image = TestImages.Open(path);
-            try
-            {
-                WeakReference session = OpenAndDispose(image);
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
-                GC.Collect();
-                Assert.False(session.IsAlive);
-            }
-            finally
-            {
-                ((IDisposable)image).Dispose();
-                File.Delete(path);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private static WeakReference OpenAndDispose(IMiplImage image)
-        {
-            var composer = new ImageProcessing.Composer(image);
-            composer.Dispose();
-            return new WeakReference(composer);
+            WeakReference session = null;
+            InSession((composer, layerId, path) => session = new WeakReference(composer));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(session.IsAlive);
         }
 
         private static string Dump(IComposer composer)
