@@ -38,10 +38,9 @@ namespace CyraTo
 			// once.
 			if (!base.IsInvalid)
 			{
-				BrushLayerSharedPtr* ptr = this.pPtr;
-				if (ptr != null)
+				if (pPtr != null)
 				{
-					Module1.DeleteBrushLayerPtr(ptr, 1u);
+					Module1.DeleteBrushLayerPtr(pPtr, 1u);
 				}
 				this.handle = IntPtr.Zero;
 				this.RemoveGCPressure();
@@ -53,9 +52,8 @@ namespace CyraTo
 		[SecurityCritical]
 		protected void RemoveGCPressure()
 		{
-			var num = this._gcPressure;
-			if (num > 0)
-				GC.RemoveMemoryPressure((long)num);
+			if (_gcPressure > 0)
+				GC.RemoveMemoryPressure((long)_gcPressure);
 			_gcPressure = 0;
 		}
 

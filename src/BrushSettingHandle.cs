@@ -40,10 +40,9 @@ namespace CyraTo
 			// release does nothing.
 			if (!base.IsInvalid)
 			{
-				BrushSettingSharedPtr* ptr = this.pPtr;
-				if (ptr != null)
+				if (pPtr != null)
 				{
-					Module1.DeleteBrushSettingPtr(ptr, 1u);
+					Module1.DeleteBrushSettingPtr(pPtr, 1u);
 				}
 				this.handle = IntPtr.Zero;
 				this.RemoveGCPressure();
@@ -55,9 +54,8 @@ namespace CyraTo
 		[SecurityCritical]
 		protected void RemoveGCPressure()
 		{
-			var num = this._gcPressure;
-			if (num > 0)
-				GC.RemoveMemoryPressure((long)num);
+			if (_gcPressure > 0)
+				GC.RemoveMemoryPressure((long)_gcPressure);
 			_gcPressure = 0;
 		}
 

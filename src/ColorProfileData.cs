@@ -37,7 +37,7 @@ public class ColorProfileData : IDisposable
     {
         if (disposing)
         {
-            ((IDisposable)FileData).Dispose();
+            FileData.Dispose();
         }
     }
 

@@ -26,9 +26,8 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
         // Deletion happens only for a valid handle and a non-null pointer; the handle is zeroed
         // afterwards.
-        if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+        if (!IsInvalid)
         {
-            var pPtr = this.pPtr;
             if (pPtr != null)
             {
                 Module1.DeleteEffect(pPtr, 1u);
@@ -46,10 +45,9 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected void RemoveGCPressure()
     {
         // Zeroed after removal to keep add and remove balanced.
-        var gcPressure = _gcPressure;
-        if (gcPressure > 0L)
+        if (_gcPressure > 0L)
         {
-            GC.RemoveMemoryPressure((long)gcPressure);
+            GC.RemoveMemoryPressure((long)_gcPressure);
         }
 
         _gcPressure = 0uL;

@@ -21,9 +21,8 @@ public class FileDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
         // Frees the file data only if the handle is valid; a null pointer skips deletion but still
         // zeroes the handle.
-        if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+        if (!IsInvalid)
         {
-            var pPtr = this.pPtr;
             if (pPtr != null)
             {
                 Module1.DeleteFileData(pPtr, 1u);
@@ -41,10 +40,9 @@ public class FileDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected void RemoveGCPressure()
     {
         // Zeroed after removal to keep add and remove balanced.
-        var gcPressure = _gcPressure;
-        if (gcPressure > 0L)
+        if (_gcPressure > 0L)
         {
-            GC.RemoveMemoryPressure((long)gcPressure);
+            GC.RemoveMemoryPressure((long)_gcPressure);
         }
 
         _gcPressure = 0uL;

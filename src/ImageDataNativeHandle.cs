@@ -22,9 +22,8 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected override unsafe bool ReleaseHandle()
     {
         // A null pointer skips deletion but still clears the handle and removes the pressure.
-        if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+        if (!IsInvalid)
         {
-            var pPtr = this.pPtr;
             if (pPtr != null)
             {
                 Module1.DeleteImageData(pPtr, 1u);
@@ -42,10 +41,9 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected void RemoveGCPressure()
     {
         // Removal is balanced against the last amount set, then reset to zero.
-        var gcPressure = _gcPressure;
-        if (gcPressure > 0L)
+        if (_gcPressure > 0L)
         {
-            GC.RemoveMemoryPressure((long)gcPressure);
+            GC.RemoveMemoryPressure((long)_gcPressure);
         }
 
         _gcPressure = 0uL;

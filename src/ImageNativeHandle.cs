@@ -23,12 +23,11 @@ public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 		// Deletion runs only for a valid handle; handle is then zeroed and the pressure removed,
 		// so a second release does nothing. Returning true always reports success, even if the
 		// pointer was null.
-		if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+		if (!IsInvalid)
 		{
-			std.la* ptr = pPtr;
-			if (ptr != null)
+			if (pPtr != null)
 			{
-				Module1.DeleteImage(ptr, 1u);
+				Module1.DeleteImage(pPtr, 1u);
 			}
 			handle = IntPtr.Zero;
 			RemoveGCPressure();
@@ -42,10 +41,9 @@ public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 	{
 		// Removes exactly the amount that was added, then zeroes it so the amount is never removed
 		// twice.
-		ulong gcPressure = _gcPressure;
-		if (gcPressure > 0)
+		if (_gcPressure > 0)
 		{
-			GC.RemoveMemoryPressure((long)gcPressure);
+			GC.RemoveMemoryPressure((long)_gcPressure);
 		}
 		_gcPressure = 0uL;
 	}

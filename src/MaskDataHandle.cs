@@ -40,10 +40,9 @@ namespace CyraTo
 			// afterwards turns a repeat release into a no-op.
 			if (!base.IsInvalid)
 			{
-				MaskDataSharedPtr* ptr = this.pPtr;
-				if (ptr != null)
+				if (pPtr != null)
 				{
-					Module1.DeleteMaskDataPtr(ptr, 1u);
+					Module1.DeleteMaskDataPtr(pPtr, 1u);
 				}
 				this.handle = IntPtr.Zero;
 				this.RemoveGCPressure();
@@ -55,9 +54,8 @@ namespace CyraTo
 		[SecurityCritical]
 		protected void RemoveGCPressure()
 		{
-			var num = this._gcPressure;
-			if (num > 0)
-				GC.RemoveMemoryPressure((long)num);
+			if (_gcPressure > 0)
+				GC.RemoveMemoryPressure((long)_gcPressure);
 			_gcPressure = 0;
 		}
 

@@ -40,10 +40,9 @@ namespace CyraTo
 			// removed on that path.
 			if (!base.IsInvalid)
 			{
-				MaskImageSharedPtr* ptr = this.pPtr;
-				if (ptr != null)
+				if (pPtr != null)
 				{
-					Module1.DeleteMaskImagePtr(ptr, 1u);
+					Module1.DeleteMaskImagePtr(pPtr, 1u);
 				}
 				// Zeroing the handle makes a second release take the invalid branch instead of
 				// deleting twice.
@@ -57,9 +56,8 @@ namespace CyraTo
 		[SecurityCritical]
 		protected void RemoveGCPressure()
 		{
-			var num = this._gcPressure;
-			if (num > 0)
-				GC.RemoveMemoryPressure((long)num);
+			if (_gcPressure > 0)
+				GC.RemoveMemoryPressure((long)_gcPressure);
 			_gcPressure = 0;
 		}
 

@@ -25,7 +25,7 @@ public class MiplColorProfile : IDisposable
             }
             finally
             {
-                ((IDisposable)_miplProfile).Dispose();
+                _miplProfile.Dispose();
             }
         }
     }

@@ -93,7 +93,7 @@ public partial class MiplImage : IMiplImage
             }
             finally
             {
-                ((IDisposable)_image).Dispose();
+                _image.Dispose();
             }
         }
     }

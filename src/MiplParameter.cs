@@ -76,7 +76,7 @@ public class MiplParameter : IMiplParameter, IParameter, IDisposable
     {
         if (disposing)
         {
-            ((IDisposable)_parameter).Dispose();
+            _parameter.Dispose();
         }
     }
 

@@ -24,9 +24,8 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected override unsafe bool ReleaseHandle()
     {
         // Deletes the parameter once, then zeroes the handle so a second release does nothing.
-        if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+        if (!IsInvalid)
         {
-            var pPtr = this.pPtr;
             if (pPtr != null)
             {
                 Module1.DeleteParameter(pPtr, 1u);
@@ -44,10 +43,9 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected void RemoveGCPressure()
     {
         // Zeroed after removal, so removal never happens twice.
-        var gcPressure = _gcPressure;
-        if (gcPressure > 0L)
+        if (_gcPressure > 0L)
         {
-            GC.RemoveMemoryPressure((long)gcPressure);
+            GC.RemoveMemoryPressure((long)_gcPressure);
         }
 
         _gcPressure = 0uL;

@@ -22,9 +22,8 @@ public class ProfileNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected override unsafe bool ReleaseHandle()
     {
         // The profile is freed at most once; handle is zeroed before returning.
-        if (!((SafeHandleZeroOrMinusOneIsInvalid)this).IsInvalid)
+        if (!IsInvalid)
         {
-            var pPtr = this.pPtr;
             if (pPtr != null)
             {
                 Module1.DeleteProfile(pPtr, 1u);
@@ -42,10 +41,9 @@ public class ProfileNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     protected void RemoveGCPressure()
     {
         // Pressure is reset to zero after removal, so a later release does not subtract it again.
-        var gcPressure = _gcPressure;
-        if (gcPressure > 0L)
+        if (_gcPressure > 0L)
         {
-            GC.RemoveMemoryPressure((long)gcPressure);
+            GC.RemoveMemoryPressure((long)_gcPressure);
         }
 
         _gcPressure = 0uL;
