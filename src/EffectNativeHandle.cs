@@ -16,7 +16,7 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     /// <summary>
     /// Owns a native effect, with the same release and GC-pressure rules as the parameter handle.
     /// </summary>
-    protected unsafe std.bhl* pPtr;
+    protected unsafe std.EffectSharedPtr* pPtr;
 
     protected ulong _gcPressure;
 
@@ -62,7 +62,7 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
-    public unsafe EffectNativeHandle(std.bhl* ptr)
+    public unsafe EffectNativeHandle(std.EffectSharedPtr* ptr)
         : this()
     {
         pPtr = ptr;
@@ -89,7 +89,7 @@ public class EffectNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     [SpecialName]
     public unsafe Layout.Effect* op_MemberSelection()
     {
-        var result = Module1.LoadEffect((std.bie*)pPtr);
+        var result = Module1.LoadEffect((std.EffectPtrBase*)pPtr);
         GC.KeepAlive(this);
         return result;
     }

@@ -11,7 +11,7 @@ namespace CyraTo;
 /// </summary>
 public class FileDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 {
-    protected unsafe std.bhb* pPtr;
+    protected unsafe std.FileDataSharedPtr* pPtr;
 
     protected ulong _gcPressure;
 
@@ -57,7 +57,7 @@ public class FileDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
-    public unsafe FileDataNativeHandle(std.bhb* ptr)
+    public unsafe FileDataNativeHandle(std.FileDataSharedPtr* ptr)
         : this()
     {
         pPtr = ptr;

@@ -13,7 +13,7 @@ namespace CyraTo;
 /// </summary>
 public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 {
-    protected unsafe std.fk* pPtr;
+    protected unsafe std.ImageDataSharedPtr* pPtr;
 
     protected ulong _gcPressure;
 
@@ -58,7 +58,7 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
-    public unsafe ImageDataNativeHandle(std.fk* ptr)
+    public unsafe ImageDataNativeHandle(std.ImageDataSharedPtr* ptr)
         : this()
     {
         pPtr = ptr;
@@ -85,9 +85,9 @@ public class ImageDataNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     /// </summary>
     [SpecialName]
     [SecurityCritical]
-    public unsafe Layout.ml* op_MemberSelection()
+    public unsafe Layout.ImageData* op_MemberSelection()
     {
-        Layout.ml* result = Module1.GetPointer(pPtr);
+        Layout.ImageData* result = Module1.GetPointer(pPtr);
         GC.KeepAlive(this);
         return result;
     }

@@ -13,7 +13,7 @@ namespace CyraTo;
 /// </summary>
 public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 {
-	protected unsafe std.la* pPtr;
+	protected unsafe std.ImageSharedPtr* pPtr;
 	protected ulong _gcPressure;
 
 	[SecurityCritical]
@@ -57,7 +57,7 @@ public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 		_gcPressure = 0uL;
 	}
 
-	public unsafe ImageNativeHandle(std.la* ptr)
+	public unsafe ImageNativeHandle(std.ImageSharedPtr* ptr)
 		: this()
 	{
 		pPtr = ptr;
@@ -86,7 +86,7 @@ public class ImageNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
 	[SecurityCritical]
 	public unsafe Layout.Image* op_MemberSelection()
 	{
-		Layout.Image* result = Module1.LoadImage((std.lb*)pPtr);
+		Layout.Image* result = Module1.LoadImage((std.ImagePtrBase*)pPtr);
 		GC.KeepAlive(this);
 		return result;
 	}

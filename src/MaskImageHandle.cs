@@ -77,7 +77,7 @@ namespace CyraTo
 		{
 			 // The returned pointer points into native memory owned by this handle and is only
 			 // valid while the handle is not released.
-			 MaskImage* num = Module1.LoadMaskImageFromBih((bih*)this.pPtr);
+			 MaskImage* num = Module1.LoadMaskImageFromPtrBase((MaskImagePtrBase*)this.pPtr);
 			GC.KeepAlive(this);
 			return num;
 		}

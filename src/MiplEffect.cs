@@ -34,7 +34,7 @@ namespace CyraTo
       var count = Module1.GetEffectParametersCount(effect);
       for (var idx = 0uL; idx < count; ++idx)
       {
-        var parameter = (std.bhk*)Module1.@new(16uL);
+        var parameter = (std.ParameterSharedPtr*)Module1.@new(16uL);
         Module1.GetEffectParameter(effect, idx, parameter);
         parameters.Add(new MiplParameter(new ParameterNativeHandle(parameter)));
       }
@@ -174,7 +174,7 @@ namespace CyraTo
     /// </summary>
     public unsafe List<IMiplParameter> GetSuggestedParameters()
     {
-      var suggested = (std.bhl*)Module1.@new(16uL);
+      var suggested = (std.EffectSharedPtr*)Module1.@new(16uL);
       Module1.GetSuggestedEffect(_effect.op_MemberSelection(), suggested);
       GC.KeepAlive(this);
       using (var effect = new MiplEffect(new EffectNativeHandle(suggested), _id))

@@ -9,13 +9,13 @@ namespace CyraTo
     /// </summary>
     public unsafe MiplEffect makeEffectWithID(string nameEffect, uint id)
     {
-      var effect = (std.bhl*)Module1.@new(16uL);
+      var effect = (std.EffectSharedPtr*)Module1.@new(16uL);
       char* name;
       using (new msclr.interop.UnicodeStringMarshaler(&name, nameEffect))
       {
         Module1.MakeEffect(name, effect);
       }
-      if (Module1.IsNullBhl(effect, null))
+      if (Module1.IsNullEffectSharedPtr(effect, null))
       {
         Module1.DeleteEffect(effect, 1u);
         return null;

@@ -40,8 +40,8 @@ public partial class MiplImage : IMiplImage
     {
         // The engine fits the image inside the requested size; the data keeps the request beside
         // the size it got.
-        Layout.ez size;
-        std.fk* data = (std.fk*)Module1.@new(16uL);
+        Layout.SizeInt size;
+        std.ImageDataSharedPtr* data = (std.ImageDataSharedPtr*)Module1.@new(16uL);
         Module1.mipl_Image_getImageData(_image.op_MemberSelection(), Module1.ToNative(&size, requestedSize), data);
         GC.KeepAlive(this);
         return new MiplImageData(new ImageDataNativeHandle(data), requestedSize, _factory, _helper);

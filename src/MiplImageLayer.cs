@@ -94,7 +94,7 @@ namespace CyraTo
     {
       // The raw pointer is valid only while this handle lives; KeepAlive covers just the native
       // call itself.
-      var p = Module1.LoadImageLayer((std.blp*)pPtr); // managed accessor to this->get()
+      var p = Module1.LoadImageLayer((std.ImageLayerPtrBase*)pPtr); // managed accessor to this->get()
       GC.KeepAlive(this);
       return p;
     }

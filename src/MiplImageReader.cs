@@ -67,8 +67,8 @@ namespace CyraTo
     public virtual unsafe IResult<MiplImageLoadResult> OpenImage(string fileName, IntSize sizeResult, ImageOpenFlagWrapper flags, long id, string profile)
     {
       var loadResult = new MiplImageLoadResult();
-      var image = (std.la*)Module1.@new(16uL);
-      Layout.ez size;
+      var image = (std.ImageSharedPtr*)Module1.@new(16uL);
+      Layout.SizeInt size;
       char* path;
       char* profileName;
       using (new msclr.interop.UnicodeStringMarshaler(&path, fileName))

@@ -99,7 +99,7 @@ namespace CyraTo
     {
       // Returns a raw native pointer; KeepAlive stops the handle being finalized before the native
       // call returns, but the pointer must not outlive this handle.
-      var p = Module1.LoadAdjustmentLayer((std.bid*)pPtr); // managed accessor to this->get()
+      var p = Module1.LoadAdjustmentLayer((std.AdjustmentLayerPtrBase*)pPtr); // managed accessor to this->get()
       GC.KeepAlive(this);
       return p;
     }

@@ -132,7 +132,7 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	/// </summary>
 	public unsafe List<byte> CompressMaskData()
 	{
-		std.fb compressed;
+		std.ByteVector compressed;
 		Module1.CompressMask((_maskImage).op_MemberSelection(), &compressed);
 		// The byte vector holds its start in its first field and its end in the second.
 		byte* first = Module1.LoadBytePointer(&compressed);
@@ -142,7 +142,7 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 		{
 			result.Add(*current);
 		}
-		Module1.DestroyFb(null, &compressed);
+		Module1.DestroyByteVector(null, &compressed);
 		GC.KeepAlive(this);
 		return result;
 	}

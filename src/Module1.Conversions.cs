@@ -165,7 +165,7 @@ internal partial class Module1
 		return (int)(byte)(*(sbyte*)_Ch);
 	}
 
-	internal unsafe static std.dbj* GetPointer(std.bhb* a)
+	internal unsafe static std.dbj* GetPointer(std.FileDataSharedPtr* a)
 	{
 		return (std.dbj*)(*(long*)a);
 	}
@@ -175,7 +175,7 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.bhb* AddressOf(std.bhb* _Arg)
+	internal unsafe static std.FileDataSharedPtr* AddressOf(std.FileDataSharedPtr* _Arg)
 	{
 		return _Arg;
 	}
@@ -384,7 +384,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static Layout.ColorProfile* GetPointer(std.ff* a)
+	internal unsafe static Layout.ColorProfile* GetPointer(std.ColorProfileSharedPtr* a)
 	{
 		return (Layout.ColorProfile*)(*(long*)a);
 	}
@@ -632,9 +632,9 @@ internal partial class Module1
 		return (std.dfx*)a;
 	}
 
-	internal unsafe static Layout.ml* GetPointer(std.fk* a)
+	internal unsafe static Layout.ImageData* GetPointer(std.ImageDataSharedPtr* a)
 	{
-		return (Layout.ml*)(*(long*)a);
+		return (Layout.ImageData*)(*(long*)a);
 	}
 
 	internal unsafe static std.fl* AddressOf(std.fl* _Arg)
@@ -723,7 +723,7 @@ internal partial class Module1
 		*(ulong*)((void*)_Obj) = *(ulong*)((void*)a);
 	}
 
-	internal unsafe static std.fk* Forward(std.fk* _Val)
+	internal unsafe static std.ImageDataSharedPtr* Forward(std.ImageDataSharedPtr* _Val)
 	{
 		return _Val;
 	}
@@ -733,7 +733,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void* Voidify(std.fk* _It)
+	internal unsafe static void* Voidify(std.ImageDataSharedPtr* _It)
 	{
 		return _It;
 	}
@@ -861,9 +861,9 @@ internal partial class Module1
 		return *(long*)_Left != 0L;
 	}
 
-	internal unsafe static void Swap(Layout.ml** _Left, Layout.ml** _Right)
+	internal unsafe static void Swap(Layout.ImageData** _Left, Layout.ImageData** _Right)
 	{
-		Layout.ml* value = *_Left;
+		Layout.ImageData* value = *_Left;
 		*(ulong*)((void*)_Left) = *(ulong*)((void*)_Right);
 		*(ulong*)((void*)_Right) = (ulong)value;
 	}
@@ -877,7 +877,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static Layout.ml** AddressOf(Layout.ml** _Arg)
+	internal unsafe static Layout.ImageData** AddressOf(Layout.ImageData** _Arg)
 	{
 		return _Arg;
 	}
@@ -1173,32 +1173,32 @@ internal partial class Module1
 		return (IMiplBlendMode)(object)((CyraTo.MiplBlendMode)blendMode);
 	}
 
-	internal unsafe static Layout.er* ToNative(Layout.er* a, IntRect rect)
+	internal unsafe static Layout.RectInt* ToNative(Layout.RectInt* a, IntRect rect)
 	{
 		int x = rect.X;
 		int y = rect.Y;
 		int width = rect.Width;
 		int height = rect.Height;
-		Module1.ruk(a, x, y, width, height);
+		Module1.ConstructRectInt(a, x, y, width, height);
 		return a;
 	}
 
 	/// <summary>
 	/// The offset coordinates are narrowed to float, so large values can lose precision.
 	/// </summary>
-	internal unsafe static Layout.pm* ToNative(Layout.pm* a, Offset point)
+	internal unsafe static Layout.PointFloat* ToNative(Layout.PointFloat* a, Offset point)
 	{
 		float x = (float)point.X;
 		float y = (float)point.Y;
-		Module1.rvt(a, x, y);
+		Module1.ConstructPointFloat(a, x, y);
 		return a;
 	}
 
-	internal unsafe static Layout.pn* ToNative(Layout.pn* a, IntPoint point)
+	internal unsafe static Layout.PointInt* ToNative(Layout.PointInt* a, IntPoint point)
 	{
 		int x = point.X;
 		int y = point.Y;
-		Module1.rul(a, x, y);
+		Module1.ConstructPointInt(a, x, y);
 		return a;
 	}
 
@@ -1232,17 +1232,18 @@ internal partial class Module1
 	internal unsafe static Layout.PreviewContext ToNative(Common.ImageProcessing.Base.ImageContext imageContext)
 	{
 		Layout.PreviewContext result;
-		Layout.er area;
+		Layout.RectInt area;
 		Module1.ConstructPreviewContext(&result, Module1.ToNative(&area, imageContext.VisibleArea), imageContext.Scale);
 		return result;
 	}
 
-	internal unsafe static Layout.ez* ToNative(Layout.ez* a, IntSize size)
+	internal unsafe static Layout.SizeInt* ToNative(Layout.SizeInt* a, IntSize size)
 	{
-		// Height is read before width, but rum takes width then height; keep that argument order.
+		// Height is read before width, but ConstructSizeInt takes width then height; keep that
+		// argument order.
 		int height = size.Height;
 		int width = size.Width;
-		Module1.rum(a, width, height);
+		Module1.ConstructSizeInt(a, width, height);
 		return a;
 	}
 
@@ -1312,9 +1313,9 @@ internal partial class Module1
 		return (Layout.EditInfo*)(*(long*)a);
 	}
 
-	internal unsafe static std.fb* GetPointer(std.avb* a)
+	internal unsafe static std.ByteVector* GetPointer(std.avb* a)
 	{
-		return (std.fb*)(*(long*)a);
+		return (std.ByteVector*)(*(long*)a);
 	}
 
 	internal unsafe static std.lg* Assign(std.lg* a, std.lg* _Right)

@@ -369,14 +369,14 @@ internal partial class Module1 {
     /// Passes the vector and the value to pzc; ClearPenVector below likewise hands the whole vector
     /// to pzs.
     /// </summary>
-    internal static unsafe void InsertPenValue(IPenVectorBase* vector, Layout.pm* _Val) { pzc(vector, _Val); }
+    internal static unsafe void InsertPenValue(IPenVectorBase* vector, Layout.PointFloat* _Val) { pzc(vector, _Val); }
     internal static unsafe void ClearPenVector(IPenVectorBase* vector) { pzs(vector); }
     /// <summary>
     /// The vector's own address is reused as its pen allocator, so no separate allocator object is
     /// looked up.
     /// </summary>
     internal static unsafe IPenAllocator* CastPenVectorToAllocator(IPenVectorBase*  vector) { return (IPenAllocator*) vector; }
-    internal static unsafe void ErasePenRange(IPenVectorBase*  vector, Layout.pm*  first, Layout.pm*  last) {}
+    internal static unsafe void ErasePenRange(IPenVectorBase*  vector, Layout.PointFloat*  first, Layout.PointFloat*  last) {}
     /// <summary>
     /// Reads the BrushSetting through the holder's first pointer-sized field; the next line does
     /// the same for BrushController.
@@ -384,7 +384,7 @@ internal partial class Module1 {
     internal static unsafe Layout.BrushSetting* ReadBrushSetting(IBrushHolder*  holder) { return *((Layout.BrushSetting**) holder); }
     internal static unsafe Layout.BrushController* ReadBrushController(IBrushControllerHolder*  holder) { return *((Layout.BrushController**) holder); }
     internal static unsafe IPenAllocator* CastPenAllocatorAlt(IPenAllocatorAlt*  allocator) { return (IPenAllocator*) allocator; }
-    internal static unsafe void EraseBrushRange(IPenVectorBase* vector, Layout.pm*  _First, Layout.pm*  _Last) {}
+    internal static unsafe void EraseBrushRange(IPenVectorBase* vector, Layout.PointFloat*  _First, Layout.PointFloat*  _Last) {}
     internal static unsafe Layout.BrushSetting* ReadBrushSettingFromCgz(IBrushSettingRef*  holder) { return *((Layout.BrushSetting**) holder); }
     /// <summary>
     /// True when the base-layer reference holds zero; ReadBaseLayer then dereferences the same
@@ -393,25 +393,26 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsNullBgs(IBaseLayerRef*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
     internal static unsafe Layout.BaseLayer* ReadBaseLayer(IBaseLayerRef*  holder) { return *((Layout.BaseLayer**) holder); }
-    internal static unsafe Layout.pm* ReturnPenPointer(Layout.pm* _Arg) { return _Arg; }
-    internal static unsafe Layout.pm* ReturnPenPointerAlt(Layout.pm* _Ptr) { return _Ptr; }
+    internal static unsafe Layout.PointFloat* ReturnPenPointer(Layout.PointFloat* _Arg) { return _Arg; }
+    internal static unsafe Layout.PointFloat* ReturnPenPointerAlt(Layout.PointFloat* _Ptr) { return _Ptr; }
     /// <summary>
-    /// Delegates to rvt to build the pen value at _Ptr from value; the allocator is unused.
+    /// Delegates to ConstructPointFloat to build the pen value at _Ptr from value; the allocator is
+    /// unused.
     /// </summary>
-    internal static unsafe void ConstructPenValue(IPenAllocator*  __unnamed000, Layout.pm*  _Ptr, Layout.pm*  value) { rvt(_Ptr, value); }
+    internal static unsafe void ConstructPenValue(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
     internal static unsafe IBrushSettingRef* ReturnBrushSettingRef(IBrushSettingRef* _Arg) { return _Arg; }
     internal static unsafe IBrushSettingRefAlt* ReturnBrushSettingRefAlt(IBrushSettingRefAlt* _Arg) { return _Arg; }
     internal static unsafe IBaseLayerRef* ReturnBgsPointer(IBaseLayerRef* _Arg) { return _Arg; }
-    internal static unsafe void DestroyPenRange(Layout.pm*  _First, Layout.pm*  _Last, IPenAllocator*  _Al) {}
+    internal static unsafe void DestroyPenRange(Layout.PointFloat*  _First, Layout.PointFloat*  _Last, IPenAllocator*  _Al) {}
     internal static unsafe void DestroyPenVectorAlt(IPenVectorAlt*  vector) {}
     /// <summary>
     /// Copies a pen range through qcl with the vector acting as allocator, and discards the result.
     /// </summary>
-    internal static unsafe void CopyPenRange(IPenVectorBase*  vector, Layout.pm*  _First, Layout.pm*  _Last, Layout.pm*  _Dest) { qcl(_First, _Last, _Dest, (IPenAllocator*) vector); }
+    internal static unsafe void CopyPenRange(IPenVectorBase*  vector, Layout.PointFloat*  _First, Layout.PointFloat*  _Last, Layout.PointFloat*  _Dest) { qcl(_First, _Last, _Dest, (IPenAllocator*) vector); }
     /// <summary>
     /// Same range hand-off through qci, returning the position it reports.
     /// </summary>
-    internal static unsafe Layout.pm* MovePenRange(IPenVectorBase*  vector, Layout.pm*  _First, Layout.pm*  _Last, Layout.pm*  _Dest) { return qci(_First, _Last, _Dest, (IPenAllocator*) vector); }
+    internal static unsafe Layout.PointFloat* MovePenRange(IPenVectorBase*  vector, Layout.PointFloat*  _First, Layout.PointFloat*  _Last, Layout.PointFloat*  _Dest) { return qci(_First, _Last, _Dest, (IPenAllocator*) vector); }
     /// <summary>
     /// Fixed cap for pen vectors; PenMaxCountAlt gives the same value through the allocator view.
     /// </summary>
@@ -422,36 +423,36 @@ internal partial class Module1 {
     /// null. For example, 512 elements need 4096 bytes and take the mwv path, while 100 elements
     /// need 800 bytes and use new.
     /// </summary>
-    internal static unsafe Layout.pm* AllocatePenBuffer(IPenAllocator*  allocator, ulong _Count) { void* _Ptr; ulong _Bytes; if (_Count > 2305843009213693951L) { lyq(); } _Bytes = _Count * /*elemSize*/ 8; if (_Bytes >= 4096) { _Ptr = mwv(_Bytes); } else if (_Bytes != 0) { _Ptr = @new(_Bytes); } else { _Ptr = null; } return (Layout.pm*) _Ptr; }
+    internal static unsafe Layout.PointFloat* AllocatePenBuffer(IPenAllocator*  allocator, ulong _Count) { void* _Ptr; ulong _Bytes; if (_Count > 2305843009213693951L) { lyq(); } _Bytes = _Count * /*elemSize*/ 8; if (_Bytes >= 4096) { _Ptr = mwv(_Bytes); } else if (_Bytes != 0) { _Ptr = @new(_Bytes); } else { _Ptr = null; } return (Layout.PointFloat*) _Ptr; }
     internal static unsafe IPenAllocator* ReturnPenAllocator(IPenAllocator* allocator) { return allocator; }
     internal static unsafe Layout.BaseLayer* ReadBaseLayerHolder(IBaseLayerHolder*  holder) { return *((Layout.BaseLayer**) holder); }
     internal static unsafe IPenAllocator* CastPenVectorToAllocatorAlt(IPenVectorBase*  vector) { return (IPenAllocator*) vector; }
-    internal static unsafe void CopyPenRangeWithTag(IPenVectorBase* vector, Layout.pm* _First, Layout.pm* _Last, Layout.pm* _Dest, IAllocatorTag tag) { qcl(_First, _Last, _Dest, (IPenAllocator*) vector); }
+    internal static unsafe void CopyPenRangeWithTag(IPenVectorBase* vector, Layout.PointFloat* _First, Layout.PointFloat* _Last, Layout.PointFloat* _Dest, IAllocatorTag tag) { qcl(_First, _Last, _Dest, (IPenAllocator*) vector); }
     internal static unsafe ulong PenMaxCountAlt(IPenAllocator*  allocator) { return 2305843009213693951L; }
     internal static unsafe IPenAllocator* CastPenAllocatorAltAlt(IPenAllocatorAlt*  allocator) { return (IPenAllocator*) allocator; }
     internal static unsafe IBaseLayerRef* ReturnBgsPointerAlt(IBaseLayerRef* _Arg) { return _Arg; }
     internal static unsafe Layout.BrushController* ReturnBrushControllerPointer(Layout.BrushController* _Val) { return _Val; }
     internal static unsafe Layout.BrushSetting* ReturnBrushSettingPointer(Layout.BrushSetting* _Val) { return _Val; }
     internal static unsafe IBaseLayerRef* ReturnBgsPointerAlt2(IBaseLayerRef* _Arg) { return _Arg; }
-    internal static unsafe void* PenIteratorToVoid(Layout.pm*  _It) { return (void*) _It; }
+    internal static unsafe void* PenIteratorToVoid(Layout.PointFloat*  _It) { return (void*) _It; }
     internal static unsafe void DestroyBrushSetting(Layout.BrushSetting*  _Obj) {}
-    internal static unsafe Layout.pm* ReadPenIterator(Layout.pm** _It) { return *_It; }
+    internal static unsafe Layout.PointFloat* ReadPenIterator(Layout.PointFloat** _It) { return *_It; }
     /// <summary>
     /// Applies the same cap check and 8-byte sizing as AllocatePenBuffer without allocating
     /// anything; for example, 3 elements give 24.
     /// </summary>
     internal static ulong PenAllocationSize(ulong _Count) { if (_Count > 2305843009213693951L) { lyq(); } return _Count * /*elemSize*/ 8; }
     internal static unsafe void DestroyPenVectorTag(IPenVectorTag*  vector) {}
-    internal static unsafe Layout.pm* ReturnPenPointerAlt2(Layout.pm* _Arg) { return _Arg; }
+    internal static unsafe Layout.PointFloat* ReturnPenPointerAlt2(Layout.PointFloat* _Arg) { return _Arg; }
     internal static unsafe void* BrushControllerToVoid(Layout.BrushController*  _It) { return (void*) _It; }
     internal static unsafe void* BrushSettingToVoid(Layout.BrushSetting*  _It) { return (void*) _It; }
-    internal static unsafe Layout.pm* ReturnPenPointerAlt3(Layout.pm* _Arg) { return _Arg; }
+    internal static unsafe Layout.PointFloat* ReturnPenPointerAlt3(Layout.PointFloat* _Arg) { return _Arg; }
     /// <summary>
-    /// Repeats the rvt construction; the allocator argument is ignored here too.
+    /// Repeats the ConstructPointFloat construction; the allocator argument is ignored here too.
     /// </summary>
-    internal static unsafe void ConstructPenValueAlt(IPenAllocator*  __unnamed000, Layout.pm*  _Ptr, Layout.pm*  value) { rvt(_Ptr, value); }
-    internal static unsafe Layout.pm* ReturnPenPointerAlt4(Layout.pm* _Arg) { return _Arg; }
-    internal static unsafe void ConstructPenValueAlt2(IPenAllocator*  __unnamed000, Layout.pm*  _Ptr, Layout.pm*  value) { rvt(_Ptr, value); }
+    internal static unsafe void ConstructPenValueAlt(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
+    internal static unsafe Layout.PointFloat* ReturnPenPointerAlt4(Layout.PointFloat* _Arg) { return _Arg; }
+    internal static unsafe void ConstructPenValueAlt2(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsBd.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBd.__clr_placement_new_t  tag) {}
     /// <summary>
@@ -495,8 +496,8 @@ internal partial class Module1 {
     /// Swaps two ml pointers through a temporary; ownership moves with the values and nothing is
     /// freed.
     /// </summary>
-    internal static unsafe void SwapMlPointers(Layout.ml** _Left, Layout.ml** _Right) { Layout.ml* _Tmp; _Tmp = *_Left; *_Left = *_Right; *_Right = _Tmp; }
-    internal static unsafe Layout.ml** ReturnMlPointerPointer(Layout.ml** _Arg) { return _Arg; }
+    internal static unsafe void SwapImageDataPointers(Layout.ImageData** _Left, Layout.ImageData** _Right) { Layout.ImageData* _Tmp; _Tmp = *_Left; *_Left = *_Right; *_Right = _Tmp; }
+    internal static unsafe Layout.ImageData** ReturnImageDataPointerPointer(Layout.ImageData** _Arg) { return _Arg; }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAo.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAo.__clr_placement_new_t  tag) {}
     /// <summary>

@@ -114,12 +114,12 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.fb** ForwardFbHandle(std.fb** _Arg)
+    internal static unsafe std.ByteVector** ForwardByteVectorHandle(std.ByteVector** _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.fb* DereferenceFb(std.fb** _It)
+    internal static unsafe std.ByteVector* DereferenceByteVector(std.ByteVector** _It)
     {
         return *_It;
     }
@@ -174,14 +174,14 @@ internal partial class Module1
         rvr(_Ptr);
     }
 
-    internal static unsafe std.fb* ForwardFb(std.fb* _Ptr)
+    internal static unsafe std.ByteVector* ForwardByteVector(std.ByteVector* _Ptr)
     {
         return _Ptr;
     }
 
-    internal static unsafe void DestroyFb(std.awa* _Alloc, std.fb* _Ptr)
+    internal static unsafe void DestroyByteVector(std.awa* _Alloc, std.ByteVector* _Ptr)
     {
-        mjo(_Ptr);
+        DestructByteVector(_Ptr);
     }
 
     internal static unsafe Layout.ExtLayerInfo* ForwardExtLayerInfo(Layout.ExtLayerInfo* _Ptr)
@@ -254,10 +254,10 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void* DeleteFb(std.fb* _This, uint _Flags)
+    internal static unsafe void* DeleteByteVector(std.ByteVector* _This, uint _Flags)
     {
-        mjo(_This);
-        // With bit 0 set, the 24-byte fb block is released after mjo runs.
+        DestructByteVector(_This);
+        // With bit 0 set, the 24-byte ByteVector block is released after DestructByteVector runs.
         if ((_Flags & 1u) != 0)
             @delete(_This, 24);
         return _This;
@@ -325,12 +325,12 @@ internal partial class Module1
         rvs(_Ptr, _Source);
     }
 
-    internal static unsafe std.fb* ForwardFbArg(std.fb* _Arg)
+    internal static unsafe std.ByteVector* ForwardByteVectorArg(std.ByteVector* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void RelocateFb(std.awa* _Alloc, std.fb* _Ptr, std.fb* _Source)
+    internal static unsafe void RelocateByteVector(std.awa* _Alloc, std.ByteVector* _Ptr, std.ByteVector* _Source)
     {
         mfv(_Ptr, _Source);
     }
@@ -367,7 +367,7 @@ internal partial class Module1
         return (void*)_It;
     }
 
-    internal static unsafe void* FbAsVoid(std.fb* _It)
+    internal static unsafe void* ByteVectorAsVoid(std.ByteVector* _It)
     {
         return (void*)_It;
     }
@@ -477,7 +477,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe Layout.AdjustmentLayer* LoadAdjustmentLayer(std.bid* _Holder)
+    internal static unsafe Layout.AdjustmentLayer* LoadAdjustmentLayer(std.AdjustmentLayerPtrBase* _Holder)
     {
         return *(Layout.AdjustmentLayer**)_Holder;
     }
@@ -511,7 +511,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.bhl* ForwardBhlPointer(std.bhl* _Arg)
+    internal static unsafe std.EffectSharedPtr* ForwardEffectSharedPtr(std.EffectSharedPtr* _Arg)
     {
         return _Arg;
     }
@@ -526,7 +526,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe Layout.MaskImage* LoadMaskImageFromBih(std.bih* _Holder)
+    internal static unsafe Layout.MaskImage* LoadMaskImageFromPtrBase(std.MaskImagePtrBase* _Holder)
     {
         return *(Layout.MaskImage**)_Holder;
     }
@@ -561,17 +561,17 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe Layout.ImageLayer* LoadImageLayer(std.blp* _Holder)
+    internal static unsafe Layout.ImageLayer* LoadImageLayer(std.ImageLayerPtrBase* _Holder)
     {
         return *(Layout.ImageLayer**)_Holder;
     }
 
-    internal static unsafe Layout.Image* LoadImage(std.lb* _Holder)
+    internal static unsafe Layout.Image* LoadImage(std.ImagePtrBase* _Holder)
     {
         return *(Layout.Image**)_Holder;
     }
 
-    internal static unsafe Layout.Image* LoadImageFromLa(std.la* _Holder)
+    internal static unsafe Layout.Image* LoadImageFromSharedPtr(std.ImageSharedPtr* _Holder)
     {
         return *(Layout.Image**)_Holder;
     }
@@ -587,7 +587,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.la* ForwardLaPointer(std.la* _Arg)
+    internal static unsafe std.ImageSharedPtr* ForwardImageSharedPtr(std.ImageSharedPtr* _Arg)
     {
         return _Arg;
     }
@@ -642,7 +642,7 @@ internal partial class Module1
             ngv();
     }
 
-    internal static unsafe std.la* ForwardLaArg(std.la* _Arg)
+    internal static unsafe std.ImageSharedPtr* ForwardImageSharedPtrArg(std.ImageSharedPtr* _Arg)
     {
         return _Arg;
     }
@@ -858,7 +858,7 @@ internal partial class Module1
         oxu((std.bqu*)_This, (std.bqv*)_This);
     }
 
-    internal static unsafe Layout.Effect* LoadEffect(std.bie* _Holder)
+    internal static unsafe Layout.Effect* LoadEffect(std.EffectPtrBase* _Holder)
     {
         return *(Layout.Effect**)_Holder;
     }
@@ -880,7 +880,7 @@ internal partial class Module1
         miu(_This);
     }
 
-    internal static unsafe byte* LoadBytePointer(std.fb* _This)
+    internal static unsafe byte* LoadBytePointer(std.ByteVector* _This)
     {
         return *(byte**)_This;
     }
@@ -949,13 +949,13 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullFf(std.ff* _Left, void* _Null)
+    internal static unsafe bool IsNullColorProfileSharedPtr(std.ColorProfileSharedPtr* _Left, void* _Null)
     {
         // Null is tested by the first 8 bytes being zero; _Null is ignored.
         return *(long*)_Left == 0L;
     }
 
-    internal static unsafe Layout.ColorProfile* LoadColorProfile(std.ff* _Holder)
+    internal static unsafe Layout.ColorProfile* LoadColorProfile(std.ColorProfileSharedPtr* _Holder)
     {
         return *(Layout.ColorProfile**)_Holder;
     }
@@ -967,9 +967,9 @@ internal partial class Module1
         return *(long*)_Left != 0L;
     }
 
-    internal static unsafe Layout.ml* LoadMlPointer(std.fl* _Holder)
+    internal static unsafe Layout.ImageData* LoadImageData(std.fl* _Holder)
     {
-        return *(Layout.ml**)_Holder;
+        return *(Layout.ImageData**)_Holder;
     }
 
     internal static unsafe Layout.ImageLayer* LoadImageLayerFromBlm(std.blm* _Holder)
@@ -983,7 +983,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBhl(std.bhl* _Left, void* _Null)
+    internal static unsafe bool IsNullEffectSharedPtr(std.EffectSharedPtr* _Left, void* _Null)
     {
         return *(long*)_Left == 0L;
     }
@@ -1056,11 +1056,11 @@ internal partial class Module1
         return *(Layout.ImageMetadata**)_Holder;
     }
 
-    internal static unsafe void NoOpFbCopy(std.fb* _This, byte* _First, byte* _Last)
+    internal static unsafe void NoOpByteVectorCopy(std.ByteVector* _This, byte* _First, byte* _Last)
     {
     }
 
-    internal static unsafe byte* FillBytesFromPah(std.fb* _This, byte* _Dest, ulong _Count, std._Value_init_tag _Tag)
+    internal static unsafe byte* FillBytesFromPah(std.ByteVector* _This, byte* _Dest, ulong _Count, std._Value_init_tag _Tag)
     {
         // The value-initialising fill of _Count bytes at _Dest is handed to pah.
         return pah(_Dest, _Count, (std.pc*)_This);
@@ -1071,7 +1071,7 @@ internal partial class Module1
         return (std.vw*)_Container;
     }
 
-    internal static unsafe ulong MaxFbSize(std.fb* _This)
+    internal static unsafe ulong MaxByteVectorSize(std.ByteVector* _This)
     {
         // long.MaxValue is returned as the size limit, not ulong.MaxValue.
         return 9223372036854775807uL;
@@ -1162,12 +1162,12 @@ internal partial class Module1
         return (std.brj*)ptr;
     }
 
-    internal static unsafe void CopyBytesRange(std.fb* _This, byte* _First, byte* _Last, byte* _Dest)
+    internal static unsafe void CopyBytesRange(std.ByteVector* _This, byte* _First, byte* _Last, byte* _Dest)
     {
         pbi(_First, _Last, _Dest, (std.pc*)_This);
     }
 
-    internal static unsafe void CopyBytesRangeWithTag(std.fb* _This, byte* _First, byte* _Last, byte* _Dest, std.gq _Tag)
+    internal static unsafe void CopyBytesRangeWithTag(std.ByteVector* _This, byte* _First, byte* _Last, byte* _Dest, std.gq _Tag)
     {
         pbi(_First, _Last, _Dest, (std.pc*)_This);
     }

@@ -15,7 +15,7 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     /// <summary>
     /// Owns a native parameter; MiplParameter reads every value through it.
     /// </summary>
-    protected unsafe std.bhk* pPtr;
+    protected unsafe std.ParameterSharedPtr* pPtr;
 
     protected ulong _gcPressure;
 
@@ -60,7 +60,7 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
-    public unsafe ParameterNativeHandle(std.bhk* ptr)
+    public unsafe ParameterNativeHandle(std.ParameterSharedPtr* ptr)
         : this()
     {
         pPtr = ptr;

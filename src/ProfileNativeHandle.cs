@@ -13,7 +13,7 @@ public class ProfileNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     /// <summary>
     /// Same ownership pattern as the image handle, for a native colour profile.
     /// </summary>
-    protected unsafe std.ff* pPtr;
+    protected unsafe std.ColorProfileSharedPtr* pPtr;
 
     protected ulong _gcPressure;
 
@@ -58,7 +58,7 @@ public class ProfileNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
         _gcPressure = 0uL;
     }
 
-    public unsafe ProfileNativeHandle(std.ff* ptr)
+    public unsafe ProfileNativeHandle(std.ColorProfileSharedPtr* ptr)
         : this()
     {
         pPtr = ptr;

@@ -17,7 +17,7 @@ namespace ImageProcessing
         /// </summary>
         public unsafe CreatedImageInfo(string fileName, string colorProfile)
         {
-            var data = (std.fk*)Module1.@new(16uL);
+            var data = (std.ImageDataSharedPtr*)Module1.@new(16uL);
             char* path;
             char* profile;
             using (new msclr.interop.UnicodeStringMarshaler(&path, fileName))
@@ -47,7 +47,7 @@ namespace ImageProcessing
                 rgb[idx * 3 + 2] = pixels[idx * 4 + 2];
             }
 
-            var data = (std.fk*)Module1.@new(16uL);
+            var data = (std.ImageDataSharedPtr*)Module1.@new(16uL);
             char* profile;
             fixed (float* first = rgb)
             using (new msclr.interop.UnicodeStringMarshaler(&profile, colorProfile))

@@ -140,7 +140,7 @@ namespace ImageProcessing
         public unsafe Dictionary<string, List<IParameter>> GetToolParameters(string layerId, ToolDescription toolDescription)
         {
             var result = new Dictionary<string, List<IParameter>>();
-            var effect = (std.bhl*)Module1.@new(16ul);
+            var effect = (std.EffectSharedPtr*)Module1.@new(16ul);
             char* id;
             char* name;
             using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
@@ -149,7 +149,7 @@ namespace ImageProcessing
                 Module1.GetToolEffect(this._miplApi, id, name, effect);
             }
 
-            if (Module1.IsNullBhl(effect, null))
+            if (Module1.IsNullEffectSharedPtr(effect, null))
             {
                 Module1.DeleteEffect(effect, 1u);
             }
@@ -201,7 +201,7 @@ namespace ImageProcessing
 
         public unsafe void Stroke(Offset point, RoundBrushSettings brushSetting)
         {
-            Layout.pm position;
+            Layout.PointFloat position;
             Module1.Stroke(this._miplApi, Module1.ToNative(&position, point), brushSetting.Radius, brushSetting.Opacity);
             GC.KeepAlive(this);
         }
@@ -288,7 +288,7 @@ namespace ImageProcessing
             float temperature;
             float tint;
             bool found;
-            Layout.pn position;
+            Layout.PointInt position;
             char* id;
             using (new msclr.interop.UnicodeStringMarshaler(&id, layerId))
             {

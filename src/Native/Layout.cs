@@ -20,23 +20,19 @@ namespace Layout
 
     /// <summary>An integer rectangle: x, y, width, height.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    public struct er { }
+    public struct RectInt { }
 
     /// <summary>An integer size: width, height.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct ez { }
+    public struct SizeInt { }
 
     /// <summary>A point in floating-point coordinates: x, y.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct pm { }
+    public struct PointFloat { }
 
     /// <summary>An integer point: x, y.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct pn { }
-
-    /// <summary>An integer size.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct SizeInt { }
+    public struct PointInt { }
 
     /// <summary>What the preview shows: the visible area of the image and the scale.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 24)]
@@ -84,6 +80,6 @@ namespace Layout
     public struct ccu { }
     public struct ccv { }
     public struct mipl_core { }
-    public struct ml { }
+    public struct ImageData { }
     public struct po { }
 }

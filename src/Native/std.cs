@@ -49,18 +49,18 @@ namespace std
     public struct awc { }
     public struct awe { }
     public struct azl { }
-    public struct bhb { }
+    public struct FileDataSharedPtr { }
     public struct bhc { }
-    public struct bhk { }
-    public struct bhl { }
+    public struct ParameterSharedPtr { }
+    public struct EffectSharedPtr { }
     public struct bhm { }
     public struct bhq { }
-    public struct bid { }
-    public struct bie { }
-    public struct bih { }
+    public struct AdjustmentLayerPtrBase { }
+    public struct EffectPtrBase { }
+    public struct MaskImagePtrBase { }
     public struct bit { }
     public struct blm { }
-    public struct blp { }
+    public struct ImageLayerPtrBase { }
     public struct boj { }
     public struct bqm { }
     public struct bqp { }
@@ -108,9 +108,9 @@ namespace std
     public struct drg { }
     /// <summary>A byte vector: its start, its end and the end of its storage.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 24)]
-    public struct fb { }
-    public struct ff { }
-    public struct fk { }
+    public struct ByteVector { }
+    public struct ColorProfileSharedPtr { }
+    public struct ImageDataSharedPtr { }
     public struct fl { }
     public struct fn { }
     public struct fr { }
@@ -122,8 +122,8 @@ namespace std
     public struct iz { }
     public struct jk { }
     public struct kh { }
-    public struct la { }
-    public struct lb { }
+    public struct ImageSharedPtr { }
+    public struct ImagePtrBase { }
     public struct lg { }
     public struct ll { }
     public struct lv { }

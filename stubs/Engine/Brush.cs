@@ -239,7 +239,7 @@ internal partial class Module1
     /// <summary>
     /// The mask's floats, as bytes, through a deflate stream into the byte vector.
     /// </summary>
-    internal static unsafe void CompressMask(Layout.MaskImage* _Mask, std.fb* _Compressed)
+    internal static unsafe void CompressMask(Layout.MaskImage* _Mask, std.ByteVector* _Compressed)
     {
         float[] values = EngineObject<EngineMask>(_Mask).Values;
         var bytes = new byte[values.Length * sizeof(float)];

@@ -173,7 +173,7 @@ internal partial class Module1
     /// <summary>
     /// The catalogue's effect named as the tool, for a layer of the session; empty otherwise.
     /// </summary>
-    internal static unsafe void GetToolEffect(Layout.Composer* _Composer, char* _LayerId, char* _ToolName, std.bhl* _Effect)
+    internal static unsafe void GetToolEffect(Layout.Composer* _Composer, char* _LayerId, char* _ToolName, std.EffectSharedPtr* _Effect)
     {
         if (SessionLayer(_Composer, _LayerId) == null)
         {
@@ -237,7 +237,7 @@ internal partial class Module1
     /// Paints a disc of the radius around the point into the target's mask, each pixel keeping the
     /// larger value: the opacity itself with the PIXEL brush, falling off to the rim with the others.
     /// </summary>
-    internal static unsafe void Stroke(Layout.Composer* _Composer, Layout.pm* _Point, float _Radius, float _Opacity)
+    internal static unsafe void Stroke(Layout.Composer* _Composer, Layout.PointFloat* _Point, float _Radius, float _Opacity)
     {
         EngineComposer session = Session(_Composer);
         if (session.TargetEdit == null)
@@ -404,7 +404,7 @@ internal partial class Module1
     /// colour picker, and answers the white balance that would make it grey: warmer the bluer it is,
     /// more magenta the greener. False for a layer the session doesn't hold.
     /// </summary>
-    internal static unsafe bool GetWhiteBalanceForPickedPoint(Layout.Composer* _Composer, char* _LayerId, Layout.pn* _Point, float* _Temperature, float* _Tint)
+    internal static unsafe bool GetWhiteBalanceForPickedPoint(Layout.Composer* _Composer, char* _LayerId, Layout.PointInt* _Point, float* _Temperature, float* _Tint)
     {
         EngineComposerLayer layer = SessionLayer(_Composer, _LayerId);
         if (layer == null)

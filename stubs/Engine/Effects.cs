@@ -92,17 +92,17 @@ internal partial class Module1
     /// <summary>
     /// The catalogue's effect of that name into the holder; an unknown name leaves it empty.
     /// </summary>
-    internal static unsafe void MakeEffect(char* _Name, std.bhl* _Effect)
+    internal static unsafe void MakeEffect(char* _Name, std.EffectSharedPtr* _Effect)
     {
         EngineHold(_Effect, CatalogueEffect(EngineString(_Name)));
     }
 
-    internal static unsafe void DeleteEffect(std.bhl* _Effect, uint _Flags)
+    internal static unsafe void DeleteEffect(std.EffectSharedPtr* _Effect, uint _Flags)
     {
         EngineRelease(_Effect, _Flags);
     }
 
-    internal static unsafe void DeleteParameter(std.bhk* _Parameter, uint _Flags)
+    internal static unsafe void DeleteParameter(std.ParameterSharedPtr* _Parameter, uint _Flags)
     {
         EngineRelease(_Parameter, _Flags);
     }
@@ -112,7 +112,7 @@ internal partial class Module1
         return (ulong)EngineObject<EngineEffect>(_Effect).Parameters.Count;
     }
 
-    internal static unsafe void GetEffectParameter(Layout.Effect* _Effect, ulong _Index, std.bhk* _Parameter)
+    internal static unsafe void GetEffectParameter(Layout.Effect* _Effect, ulong _Index, std.ParameterSharedPtr* _Parameter)
     {
         EngineHold(_Parameter, EngineObject<EngineEffect>(_Effect).Parameters[(int)_Index]);
     }
@@ -137,7 +137,7 @@ internal partial class Module1
     /// <summary>
     /// A new effect whose parameters are halfway between the effect's values and their defaults.
     /// </summary>
-    internal static unsafe void GetSuggestedEffect(Layout.Effect* _Effect, std.bhl* _Suggested)
+    internal static unsafe void GetSuggestedEffect(Layout.Effect* _Effect, std.EffectSharedPtr* _Suggested)
     {
         EngineEffect effect = EngineObject<EngineEffect>(_Effect);
         EngineHold(_Suggested, new EngineEffect

@@ -173,7 +173,7 @@ internal partial class Module1
     /// Opens the file into the image holder, fitted inside the size unless the size is empty. The
     /// holder stays empty unless the answer is IR_OK.
     /// </summary>
-    internal static unsafe Layout.ImageReaderErrorCode OpenImage(Layout.ImageReader* _Reader, std.la* _Image, char* _FileName, Layout.ez* _Size, int _Flags, int _Id, char* _Profile)
+    internal static unsafe Layout.ImageReaderErrorCode OpenImage(Layout.ImageReader* _Reader, std.ImageSharedPtr* _Image, char* _FileName, Layout.SizeInt* _Size, int _Flags, int _Id, char* _Profile)
     {
         var reader = EngineObject<EngineImageReader>(_Reader);
         EngineHold(_Image, null);
@@ -210,7 +210,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DeleteImage(std.la* _Image, uint _Flags)
+    internal static unsafe void DeleteImage(std.ImageSharedPtr* _Image, uint _Flags)
     {
         EngineRelease(_Image, _Flags);
     }
@@ -233,7 +233,7 @@ internal partial class Module1
     /// <summary>
     /// The image's pixels fitted inside the size, into the data holder.
     /// </summary>
-    internal static unsafe void mipl_Image_getImageData(Layout.Image* _Image, Layout.ez* _Size, std.fk* _Data)
+    internal static unsafe void mipl_Image_getImageData(Layout.Image* _Image, Layout.SizeInt* _Size, std.ImageDataSharedPtr* _Data)
     {
         EngineHold(_Data, EngineObject<EngineImage>(_Image).Data.FitInside(*(int*)_Size, *((int*)_Size + 1)));
     }
@@ -241,39 +241,39 @@ internal partial class Module1
     /// <summary>
     /// The file's pixels at its own size, into the data holder; the profile is kept by the caller.
     /// </summary>
-    internal static unsafe void ReadImageFile(char* _FileName, char* _Profile, std.fk* _Data)
+    internal static unsafe void ReadImageFile(char* _FileName, char* _Profile, std.ImageDataSharedPtr* _Data)
     {
         EngineHold(_Data, EngineImageData.Decode(EngineString(_FileName)));
     }
 
-    internal static unsafe void CreateImageData(int _Width, int _Height, float* _Pixels, char* _Profile, std.fk* _Data)
+    internal static unsafe void CreateImageData(int _Width, int _Height, float* _Pixels, char* _Profile, std.ImageDataSharedPtr* _Data)
     {
         var pixels = new float[_Width * _Height * 3];
         Marshal.Copy((IntPtr)_Pixels, pixels, 0, pixels.Length);
         EngineHold(_Data, new EngineImageData(_Width, _Height, pixels));
     }
 
-    internal static unsafe void DeleteImageData(std.fk* _Data, uint _Flags)
+    internal static unsafe void DeleteImageData(std.ImageDataSharedPtr* _Data, uint _Flags)
     {
         EngineRelease(_Data, _Flags);
     }
 
-    internal static unsafe int mipl_ImageData_getWidth(Layout.ml* _Data)
+    internal static unsafe int mipl_ImageData_getWidth(Layout.ImageData* _Data)
     {
         return EngineObject<EngineImageData>(_Data).Width;
     }
 
-    internal static unsafe int mipl_ImageData_getHeight(Layout.ml* _Data)
+    internal static unsafe int mipl_ImageData_getHeight(Layout.ImageData* _Data)
     {
         return EngineObject<EngineImageData>(_Data).Height;
     }
 
-    internal static unsafe ulong mipl_ImageData_getBytesCount(Layout.ml* _Data)
+    internal static unsafe ulong mipl_ImageData_getBytesCount(Layout.ImageData* _Data)
     {
         return (ulong)EngineObject<EngineImageData>(_Data).Pixels.Length * sizeof(float);
     }
 
-    internal static unsafe void* mipl_ImageData_getData(Layout.ml* _Data)
+    internal static unsafe void* mipl_ImageData_getData(Layout.ImageData* _Data)
     {
         return EngineObject<EngineImageData>(_Data).Data();
     }

@@ -72,12 +72,12 @@ internal partial class Module1
     }
 
     // The holders of a colour profile, its file data and the histograms: the wrapper only releases them.
-    internal static unsafe void DeleteFileData(std.bhb* _FileData, uint _Flags)
+    internal static unsafe void DeleteFileData(std.FileDataSharedPtr* _FileData, uint _Flags)
     {
         EngineRelease(_FileData, _Flags);
     }
 
-    internal static unsafe void DeleteProfile(std.ff* _Profile, uint _Flags)
+    internal static unsafe void DeleteProfile(std.ColorProfileSharedPtr* _Profile, uint _Flags)
     {
         EngineRelease(_Profile, _Flags);
     }
@@ -120,7 +120,7 @@ internal partial class Module1
     /// <summary>
     /// The destructor of a byte vector: frees its storage.
     /// </summary>
-    internal static unsafe void mjo(std.fb* _Vector)
+    internal static unsafe void DestructByteVector(std.ByteVector* _Vector)
     {
         byte* first = *(byte**)_Vector;
         if (first != null)
@@ -133,7 +133,7 @@ internal partial class Module1
     /// <summary>
     /// Fills a byte vector with a copy of the bytes.
     /// </summary>
-    internal static unsafe void EngineBytes(std.fb* _Vector, byte[] bytes)
+    internal static unsafe void EngineBytes(std.ByteVector* _Vector, byte[] bytes)
     {
         byte* first = (byte*)@new((ulong)bytes.Length);
         Marshal.Copy(bytes, 0, (IntPtr)first, bytes.Length);
@@ -142,19 +142,19 @@ internal partial class Module1
         *((byte**)_Vector + 2) = first + bytes.Length;
     }
 
-    internal static unsafe void rum(Layout.ez* _This, int _Width, int _Height)
+    internal static unsafe void ConstructSizeInt(Layout.SizeInt* _This, int _Width, int _Height)
     {
         *(int*)_This = _Width;
         *((int*)_This + 1) = _Height;
     }
 
-    internal static unsafe void rul(Layout.pn* _This, int _X, int _Y)
+    internal static unsafe void ConstructPointInt(Layout.PointInt* _This, int _X, int _Y)
     {
         *(int*)_This = _X;
         *((int*)_This + 1) = _Y;
     }
 
-    internal static unsafe void ruk(Layout.er* _This, int _X, int _Y, int _Width, int _Height)
+    internal static unsafe void ConstructRectInt(Layout.RectInt* _This, int _X, int _Y, int _Width, int _Height)
     {
         *(int*)_This = _X;
         *((int*)_This + 1) = _Y;
@@ -162,21 +162,21 @@ internal partial class Module1
         *((int*)_This + 3) = _Height;
     }
 
-    internal static unsafe void rvt(Layout.pm* _This, float _X, float _Y)
+    internal static unsafe void ConstructPointFloat(Layout.PointFloat* _This, float _X, float _Y)
     {
         *(float*)_This = _X;
         *((float*)_This + 1) = _Y;
     }
 
-    internal static unsafe void rvt(Layout.pm* _This, Layout.pm* _Other)
+    internal static unsafe void ConstructPointFloat(Layout.PointFloat* _This, Layout.PointFloat* _Other)
     {
         *(long*)_This = *(long*)_Other;
     }
 
-    internal static unsafe void ConstructPreviewContext(Layout.PreviewContext* _This, Layout.er* _Area, float _Scale)
+    internal static unsafe void ConstructPreviewContext(Layout.PreviewContext* _This, Layout.RectInt* _Area, float _Scale)
     {
-        *(Layout.er*)_This = *_Area;
-        *(float*)((byte*)_This + sizeof(Layout.er)) = _Scale;
+        *(Layout.RectInt*)_This = *_Area;
+        *(float*)((byte*)_This + sizeof(Layout.RectInt)) = _Scale;
     }
 
     internal static float roundf(float _X)

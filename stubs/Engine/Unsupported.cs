@@ -40,7 +40,7 @@ internal partial class Module1
         throw new NotSupportedException();
     }
 
-    internal static unsafe void mfv(std.fb* _A0, std.fb* _A1)
+    internal static unsafe void mfv(std.ByteVector* _A0, std.ByteVector* _A1)
     {
         throw new NotSupportedException();
     }
@@ -215,7 +215,7 @@ internal partial class Module1
         throw new NotSupportedException();
     }
 
-    internal static unsafe void pzc(IPenVectorBase* _A0, Layout.pm* _A1)
+    internal static unsafe void pzc(IPenVectorBase* _A0, Layout.PointFloat* _A1)
     {
         throw new NotSupportedException();
     }
@@ -225,12 +225,12 @@ internal partial class Module1
         throw new NotSupportedException();
     }
 
-    internal static unsafe Layout.pm* qci(Layout.pm* _A0, Layout.pm* _A1, Layout.pm* _A2, IPenAllocator* _A3)
+    internal static unsafe Layout.PointFloat* qci(Layout.PointFloat* _A0, Layout.PointFloat* _A1, Layout.PointFloat* _A2, IPenAllocator* _A3)
     {
         throw new NotSupportedException();
     }
 
-    internal static unsafe void qcl(Layout.pm* _A0, Layout.pm* _A1, Layout.pm* _A2, IPenAllocator* _A3)
+    internal static unsafe void qcl(Layout.PointFloat* _A0, Layout.PointFloat* _A1, Layout.PointFloat* _A2, IPenAllocator* _A3)
     {
         throw new NotSupportedException();
     }
