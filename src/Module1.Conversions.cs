@@ -1170,16 +1170,12 @@ internal partial class Module1
 	/// </summary>
 	internal static IMiplBlendMode ToManaged(Layout.BlendModeType blendMode)
 	{
-		return (IMiplBlendMode)(object)((CyraTo.MiplBlendMode)blendMode);
+		return (CyraTo.MiplBlendMode)blendMode;
 	}
 
 	internal unsafe static Layout.RectInt* ToNative(Layout.RectInt* a, IntRect rect)
 	{
-		int x = rect.X;
-		int y = rect.Y;
-		int width = rect.Width;
-		int height = rect.Height;
-		Module1.ConstructRectInt(a, x, y, width, height);
+		Module1.ConstructRectInt(a, rect.X, rect.Y, rect.Width, rect.Height);
 		return a;
 	}
 
@@ -1188,17 +1184,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Layout.PointFloat* ToNative(Layout.PointFloat* a, Offset point)
 	{
-		float x = (float)point.X;
-		float y = (float)point.Y;
-		Module1.ConstructPointFloat(a, x, y);
+		Module1.ConstructPointFloat(a, (float)point.X, (float)point.Y);
 		return a;
 	}
 
 	internal unsafe static Layout.PointInt* ToNative(Layout.PointInt* a, IntPoint point)
 	{
-		int x = point.X;
-		int y = point.Y;
-		Module1.ConstructPointInt(a, x, y);
+		Module1.ConstructPointInt(a, point.X, point.Y);
 		return a;
 	}
 
@@ -1239,11 +1231,7 @@ internal partial class Module1
 
 	internal unsafe static Layout.SizeInt* ToNative(Layout.SizeInt* a, IntSize size)
 	{
-		// Height is read before width, but ConstructSizeInt takes width then height; keep that
-		// argument order.
-		int height = size.Height;
-		int width = size.Width;
-		Module1.ConstructSizeInt(a, width, height);
+		Module1.ConstructSizeInt(a, size.Width, size.Height);
 		return a;
 	}
 
@@ -1252,7 +1240,7 @@ internal partial class Module1
 	/// </summary>
 	internal static Layout.BlendModeType ToNative(IMiplBlendMode blendMode)
 	{
-		return (Layout.BlendModeType)((MiplBlendMode)(object)blendMode);
+		return (Layout.BlendModeType)(MiplBlendMode)blendMode;
 	}
 
 	internal unsafe static void PushBack(std.avg* a, Layout.ParameterDefinition* _Val)
