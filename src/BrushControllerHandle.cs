@@ -74,9 +74,9 @@ namespace CyraTo
 		{
 			 // The pointer stays usable only while this handle lives; KeepAlive guarantees that
 			 // during the call.
-			 BrushController* num = Module1.ReadBrushController((IBrushControllerHolder*)this.pPtr);
+			BrushController* result = Module1.ReadBrushController((IBrushControllerHolder*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

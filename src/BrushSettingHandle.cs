@@ -72,9 +72,9 @@ namespace CyraTo
 		[SecurityCritical]
 		public unsafe BrushSetting* op_MemberSelection()
 		{
-			 BrushSetting* num = Module1.ReadBrushSetting((IBrushHolder*)this.pPtr);
+			BrushSetting* result = Module1.ReadBrushSetting((IBrushHolder*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

@@ -73,9 +73,9 @@ namespace CyraTo
 		public unsafe HistogramColors* op_MemberSelection()
 		{
 			 // The pointer belongs to the native object and must not outlive this handle.
-			 HistogramColors* num = Module1.ReadHistogramColors((IHistogramColorsHolder*)this.pPtr);
+			HistogramColors* result = Module1.ReadHistogramColors((IHistogramColorsHolder*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

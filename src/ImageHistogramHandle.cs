@@ -74,9 +74,9 @@ namespace CyraTo
 		public unsafe ImageHistogram* op_MemberSelection()
 		{
 			 // Valid only while this handle is alive, hence the KeepAlive after the native call.
-			 ImageHistogram* num = Module1.ReadImageHistogram((IImageHistogramHolder*)this.pPtr);
+			ImageHistogram* result = Module1.ReadImageHistogram((IImageHistogramHolder*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

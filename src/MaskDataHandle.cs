@@ -75,9 +75,9 @@ namespace CyraTo
 		{
 			 // The pointer is only meaningful while this handle is alive, which is why KeepAlive
 			 // follows the call.
-			 MaskData* num = (MaskData*)Module1.ReadMaskImageFromHolder((IMaskHolder*)this.pPtr);
+			MaskData* result = (MaskData*)Module1.ReadMaskImageFromHolder((IMaskHolder*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

@@ -77,9 +77,9 @@ namespace CyraTo
 		{
 			 // The returned pointer points into native memory owned by this handle and is only
 			 // valid while the handle is not released.
-			 MaskImage* num = Module1.LoadMaskImageFromPtrBase((MaskImagePtrBase*)this.pPtr);
+			MaskImage* result = Module1.LoadMaskImageFromPtrBase((MaskImagePtrBase*)this.pPtr);
 			GC.KeepAlive(this);
-			return num;
+			return result;
 		}
 	}
 }

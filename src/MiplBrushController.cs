@@ -4,7 +4,6 @@ using System.Windows;
 using Common.ImageProcessing.Primitives;
 using Layout;
 using std;
-using CyraTo;
 
 namespace CyraTo;
 
@@ -138,16 +137,16 @@ public partial class MiplBrushController : IDisposable
 		switch (brushMode)
 		{
 		case BrushModeEnum.Brush:
-			Module1.SetBaseBrushMode((BaseBrushController*)(_brushController).op_MemberSelection(), BrushMode.BM_Brush);
+			Module1.SetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection(), BrushMode.BM_Brush);
 			break;
 		case BrushModeEnum.ExtendedBrush:
-			Module1.SetBaseBrushMode((BaseBrushController*)(_brushController).op_MemberSelection(), BrushMode.BM_Extended_Brush);
+			Module1.SetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection(), BrushMode.BM_Extended_Brush);
 			break;
 		case BrushModeEnum.Erase:
-			Module1.SetBaseBrushMode((BaseBrushController*)(_brushController).op_MemberSelection(), BrushMode.BM_Erase);
+			Module1.SetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection(), BrushMode.BM_Erase);
 			break;
 		case BrushModeEnum.EraseDodgeNBurn:
-			Module1.SetBaseBrushMode((BaseBrushController*)(_brushController).op_MemberSelection(), BrushMode.BM_Erase_Dodge_n_Burn);
+			Module1.SetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection(), BrushMode.BM_Erase_Dodge_n_Burn);
 			break;
 		}
 		GC.KeepAlive(this);
@@ -155,18 +154,18 @@ public partial class MiplBrushController : IDisposable
 
 	public unsafe BrushModeEnum GetBrushMode()
 	{
-		 BrushMode num = Module1.GetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection());
+		BrushMode mode = Module1.GetBaseBrushMode((BaseBrushController*)_brushController.op_MemberSelection());
 		GC.KeepAlive(this);
 		BrushModeEnum result;
 		// Uses the same mapping as ToBrushModeEnum, with unknown native modes reported as
 		// EraseDodgeNBurn.
-		if (num != BrushMode.BM_Brush)
+		if (mode != BrushMode.BM_Brush)
 		{
-			if (num == BrushMode.BM_Extended_Brush)
+			if (mode == BrushMode.BM_Extended_Brush)
 			{
 				result = BrushModeEnum.ExtendedBrush;
 			}
-			else if (num == BrushMode.BM_Erase)
+			else if (mode == BrushMode.BM_Erase)
 			{
 				result = BrushModeEnum.Erase;
 			}
