@@ -1,4 +1,3 @@
-using CyraTo;
 
 namespace CyraTo;
 

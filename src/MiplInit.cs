@@ -1,5 +1,4 @@
 using Layout;
-using CyraTo;
 
 namespace CyraTo;
 

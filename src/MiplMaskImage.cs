@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Common.ImageProcessing.Primitives;
-using CyraTo;
 using Layout;
 
 namespace CyraTo;
@@ -28,21 +27,21 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 		// Each accessor casts the mask-image pointer to MaskData*, so these calls depend on that
 		// layout cast. GC.KeepAlive keeps this object, and its handles, from being finalized while
 		// native code is running.
-		int result = Module1.GetMaskWidth((MaskData*)(_maskImage).op_MemberSelection());
+		int result = Module1.GetMaskWidth((MaskData*)_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
 
 	public virtual unsafe int GetHeight()
 	{
-		int result = Module1.GetMaskHeight((MaskData*)(_maskImage).op_MemberSelection());
+		int result = Module1.GetMaskHeight((MaskData*)_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
 
 	public virtual unsafe uint GetArea()
 	{
-		uint result = (uint)Module1.GetMaskArea((MaskData*)(_maskImage).op_MemberSelection());
+		uint result = (uint)Module1.GetMaskArea((MaskData*)_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -50,32 +49,32 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	public virtual unsafe int GetSizeInMBytes()
 	{
 		// The native size is narrowed to int here, so values beyond int.MaxValue would wrap.
-		int result = (int)Module1.GetMaskSizeInMBytes((MaskData*)(_maskImage).op_MemberSelection());
+		int result = (int)Module1.GetMaskSizeInMBytes((MaskData*)_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
 
 	public virtual unsafe void SetFilled()
 	{
-		Module1.SetMaskFilled((_maskImage).op_MemberSelection());
+		Module1.SetMaskFilled(_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void SetEmpty()
 	{
-		Module1.SetMaskEmpty((_maskImage).op_MemberSelection());
+		Module1.SetMaskEmpty(_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void SetFillWith(float value)
 	{
-		Module1.SetMaskFillWith((_maskImage).op_MemberSelection(), value);
+		Module1.SetMaskFillWith(_maskImage.op_MemberSelection(), value);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Invert()
 	{
-		Module1.InvertMask((_maskImage).op_MemberSelection());
+		Module1.InvertMask(_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 	}
 
@@ -85,14 +84,14 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	public virtual unsafe void UnionWithMask(IMiplMaskImage mask)
 	{
 		MiplMaskImage other = (MiplMaskImage)mask;
-		Module1.UniteMasks((_maskImage).op_MemberSelection(), (other._maskImage).op_MemberSelection());
+		Module1.UniteMasks(_maskImage.op_MemberSelection(), other._maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		GC.KeepAlive(other);
 	}
 
 	public virtual unsafe int ZeroPixelsCount()
 	{
-		int result = (int)Module1.GetMaskZeroPixelsCount((_maskImage).op_MemberSelection());
+		int result = (int)Module1.GetMaskZeroPixelsCount(_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -122,7 +121,7 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 
 	public virtual unsafe uint GetBytesCount()
 	{
-		uint result = (uint)Module1.GetMaskBytesCount((MaskData*)(_maskImage).op_MemberSelection());
+		uint result = (uint)Module1.GetMaskBytesCount((MaskData*)_maskImage.op_MemberSelection());
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -133,7 +132,7 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 	public unsafe List<byte> CompressMaskData()
 	{
 		std.ByteVector compressed;
-		Module1.CompressMask((_maskImage).op_MemberSelection(), &compressed);
+		Module1.CompressMask(_maskImage.op_MemberSelection(), &compressed);
 		// The byte vector holds its start in its first field and its end in the second.
 		byte* first = Module1.LoadBytePointer(&compressed);
 		byte* last = *((byte**)&compressed + 1);
@@ -166,11 +165,11 @@ public partial class MiplMaskImage : IMiplMaskImage, ICommonImage
 			// throws.
 			try
 			{
-				((MaskDataHandle)_maskData).Dispose();
+				_maskData.Dispose();
 			}
 			finally
 			{
-				((MaskImageHandle)_maskImage).Dispose();
+				_maskImage.Dispose();
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using Common.ImageProcessing.Primitives;
-using CyraTo;
 
 namespace CyraTo;
 
