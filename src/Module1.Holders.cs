@@ -29,23 +29,23 @@ internal partial class Module1 {
     /// For holder type Buj, any operand that is not an IPointerOperand gives null; only
     /// ReturnPointerOperand returns a value for this holder.
     /// </summary>
-    internal static unsafe IPointerOperand* NullFromFloatOperand(VariantHolderBuj*  holder, IFloatOperand* operand) { return (IPointerOperand*) null; }
-    internal static unsafe IPointerOperand* NullFromOperand(VariantHolderBuj*  holder, IOperandPointer* operand) { return (IPointerOperand*) null; }
-    internal static unsafe IPointerOperand* NullFromOperandTag(VariantHolderBuj*  holder, IOperandTag* operand) { return (IPointerOperand*) null; }
+    internal static unsafe IPointerOperand* NullFromFloatOperand(VariantHolderBuj*  holder, IFloatOperand* operand) { return null; }
+    internal static unsafe IPointerOperand* NullFromOperand(VariantHolderBuj*  holder, IOperandPointer* operand) { return null; }
+    internal static unsafe IPointerOperand* NullFromOperandTag(VariantHolderBuj*  holder, IOperandTag* operand) { return null; }
     /// <summary>
     /// For holder type Buk, every operand type except IFloatOperand maps to null, whatever the
     /// operand points at.
     /// </summary>
-    internal static unsafe IFloatOperand* NullFromIntegerOperand(VariantHolderBuk*  holder, IPointerOperand* operand) { return (IFloatOperand*) null; }
-    internal static unsafe IFloatOperand* NullFromOperandAlt(VariantHolderBuk*  holder, IOperandPointer* operand) { return (IFloatOperand*) null; }
-    internal static unsafe IFloatOperand* NullFromOperandTagAlt(VariantHolderBuk*  holder, IOperandTag* operand) { return (IFloatOperand*) null; }
+    internal static unsafe IFloatOperand* NullFromIntegerOperand(VariantHolderBuk*  holder, IPointerOperand* operand) { return null; }
+    internal static unsafe IFloatOperand* NullFromOperandAlt(VariantHolderBuk*  holder, IOperandPointer* operand) { return null; }
+    internal static unsafe IFloatOperand* NullFromOperandTagAlt(VariantHolderBuk*  holder, IOperandTag* operand) { return null; }
     /// <summary>
     /// For holder type Bul, every operand type except IOperandPointer maps to null, regardless of
     /// the holder's contents.
     /// </summary>
-    internal static unsafe IOperandPointer* NullFromFloatSource(VariantHolderBul*  holder, IFloatOperand* operand) { return (IOperandPointer*) null; }
-    internal static unsafe IOperandPointer* NullFromPointerSource(VariantHolderBul*  holder, IPointerOperand* operand) { return (IOperandPointer*) null; }
-    internal static unsafe IOperandPointer* NullFromTagSource(VariantHolderBul*  holder, IOperandTag* operand) { return (IOperandPointer*) null; }
+    internal static unsafe IOperandPointer* NullFromFloatSource(VariantHolderBul*  holder, IFloatOperand* operand) { return null; }
+    internal static unsafe IOperandPointer* NullFromPointerSource(VariantHolderBul*  holder, IPointerOperand* operand) { return null; }
+    internal static unsafe IOperandPointer* NullFromTagSource(VariantHolderBul*  holder, IOperandTag* operand) { return null; }
     internal static unsafe IOperandPointer* ReturnOperandPointer(IOperandPointer* o) { return o; }
     internal static unsafe IFloatOperand* ReturnFloatPointer(IFloatOperand* o) { return o; }
     internal static unsafe IPointerOperand* ReturnPointerValue(IPointerOperand* o) { return o; }
@@ -131,8 +131,8 @@ internal partial class Module1 {
     /// Writes source into the record's first pointer-sized slot and returns the record; the tag is
     /// never read. Any pointer already in that slot is overwritten without being released.
     /// </summary>
-    internal static unsafe IPointerRecord* SetPointerValue(IPointerRecord* record, IPointerSource* source, IAllocationTag* tag) { *((IPointerSource**) record) = source; return (IPointerRecord*) record; }
-    internal static unsafe IPointerRecordAlt* SetPointerValueAlt(IPointerRecordAlt* record, IPointerSource* source, IAllocationTag* tag) { *((IPointerSource**) record) = source; return (IPointerRecordAlt*) record; }
+    internal static unsafe IPointerRecord* SetPointerValue(IPointerRecord* record, IPointerSource* source, IAllocationTag* tag) { *((IPointerSource**) record) = source; return record; }
+    internal static unsafe IPointerRecordAlt* SetPointerValueAlt(IPointerRecordAlt* record, IPointerSource* source, IAllocationTag* tag) { *((IPointerSource**) record) = source; return record; }
     /// <summary>
     /// Passes dest to wuq as an operand pointer, then returns the constant 2 whatever wuq did.
     /// </summary>
@@ -184,7 +184,7 @@ internal partial class Module1 {
     /// Dereferences the holder's first field as a Parameter pointer, like ReadParameterPointer but
     /// for this holder type.
     /// </summary>
-    internal static unsafe Layout.Parameter* ReadBiuParameter(IParameterHolder*  holder) { return *((Layout.Parameter**) holder); }
+    internal static unsafe Layout.Parameter* ReadParameter(IParameterHolder*  holder) { return *((Layout.Parameter**) holder); }
     internal static unsafe IBhkRef* ReturnBhkPointer(IBhkRef* _Arg) { return _Arg; }
     internal static unsafe Layout.Parameter* ReturnParameterPointer(Layout.Parameter* _Val) { return _Val; }
     /// <summary>
@@ -214,7 +214,7 @@ internal partial class Module1 {
     /// pointer. The second argument is never read.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBio(IBoolHolderLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) != 0; }
+    internal static unsafe bool HasNonNullBio(IBoolHolderLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) != 0; }
     internal static unsafe IBoolHolderLeft* ReturnBioPointer(IBoolHolderLeft* _Arg) { return _Arg; }
     internal static unsafe byte* ReturnBytePointer(byte* _Arg) { return _Arg; }
     /// <summary>
@@ -228,7 +228,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe byte* CopyBytesWithAllocator(IByteSequence* sequence, byte* _First, byte* _Last, byte* _Dest) { return pbi(_First, _Last, _Dest, (IByteAllocator*) sequence); }
     internal static unsafe Layout.MaskImage* ReturnMaskImagePointer(Layout.MaskImage* _Val) { return _Val; }
-    internal static unsafe void* MaskImageToVoidPointer(Layout.MaskImage*  _It) { return (void*) _It; }
+    internal static unsafe void* MaskImageToVoidPointer(Layout.MaskImage*  _It) { return _It; }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAw.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAw.__clr_placement_new_t  tag) {}
     /// <summary>
@@ -244,7 +244,7 @@ internal partial class Module1 {
     internal static unsafe IOwnedPointerPointer* CastToCcy(IOwnedPointerWrapper*  wrapper) { return (IOwnedPointerPointer*) wrapper; }
     internal static unsafe Layout.ccv* ReadCcvPointer(IPointerNullCheck*  holder) { return *((Layout.ccv**) holder); }
     /// <summary>
-    /// True when the slot is zero; this is the opposite test to IsNullBio.
+    /// True when the slot is zero; this is the opposite test to HasNonNullBio.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsNullNn(IOwnedNullCheck*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
@@ -339,7 +339,7 @@ internal partial class Module1 {
     /// freeing.
     /// </summary>
     internal static unsafe FloatBlock* ExchangeAntPointerAlt(FloatBlock** _Val, FloatBlock** _New_val) { FloatBlock* _Old_val; _Old_val = *_Val; *_Val = *_New_val; return _Old_val; }
-    internal static unsafe void* CcvIteratorToVoid(Layout.ccv*  _It) { return (void*) _It; }
+    internal static unsafe void* CcvIteratorToVoid(Layout.ccv*  _It) { return _It; }
     internal static unsafe FloatBlock** ReturnAntPointerPointer(FloatBlock** _Arg) { return _Arg; }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAy.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAy.__clr_placement_new_t  tag) {}
@@ -361,8 +361,8 @@ internal partial class Module1 {
     /// Forwards the histogram to see; it returns nothing.
     /// </summary>
     internal static unsafe void SeeImageHistogram(Layout.ImageHistogram* _Obj) { see(_Obj); }
-    internal static unsafe void* ImageHistogramToVoid(Layout.ImageHistogram*  _It) { return (void*) _It; }
-    internal static unsafe void* HistogramColorsToVoid(Layout.HistogramColors*  _It) { return (void*) _It; }
+    internal static unsafe void* ImageHistogramToVoid(Layout.ImageHistogram*  _It) { return _It; }
+    internal static unsafe void* HistogramColorsToVoid(Layout.HistogramColors*  _It) { return _It; }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAj.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAj.__clr_placement_new_t  tag) {}
     /// <summary>
@@ -434,7 +434,7 @@ internal partial class Module1 {
     internal static unsafe Layout.BrushController* ReturnBrushControllerPointer(Layout.BrushController* _Val) { return _Val; }
     internal static unsafe Layout.BrushSetting* ReturnBrushSettingPointer(Layout.BrushSetting* _Val) { return _Val; }
     internal static unsafe IBaseLayerRef* ReturnBgsPointerAlt2(IBaseLayerRef* _Arg) { return _Arg; }
-    internal static unsafe void* PenIteratorToVoid(Layout.PointFloat*  _It) { return (void*) _It; }
+    internal static unsafe void* PenIteratorToVoid(Layout.PointFloat*  _It) { return _It; }
     internal static unsafe void DestroyBrushSetting(Layout.BrushSetting*  _Obj) {}
     internal static unsafe Layout.PointFloat* ReadPenIterator(Layout.PointFloat** _It) { return *_It; }
     /// <summary>
@@ -444,8 +444,8 @@ internal partial class Module1 {
     internal static ulong PenAllocationSize(ulong _Count) { if (_Count > 2305843009213693951L) { lyq(); } return _Count * /*elemSize*/ 8; }
     internal static unsafe void DestroyPenVectorTag(IPenVectorTag*  vector) {}
     internal static unsafe Layout.PointFloat* ReturnPenPointerAlt2(Layout.PointFloat* _Arg) { return _Arg; }
-    internal static unsafe void* BrushControllerToVoid(Layout.BrushController*  _It) { return (void*) _It; }
-    internal static unsafe void* BrushSettingToVoid(Layout.BrushSetting*  _It) { return (void*) _It; }
+    internal static unsafe void* BrushControllerToVoid(Layout.BrushController*  _It) { return _It; }
+    internal static unsafe void* BrushSettingToVoid(Layout.BrushSetting*  _It) { return _It; }
     internal static unsafe Layout.PointFloat* ReturnPenPointerAlt3(Layout.PointFloat* _Arg) { return _Arg; }
     /// <summary>
     /// Repeats the ConstructPointFloat construction; the allocator argument is ignored here too.
@@ -546,7 +546,7 @@ internal partial class Module1 {
     /// example, flags 1 or 3 free the memory and flags 0 or 2 do not. The original address is
     /// returned in every case.
     /// </summary>
-    internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete((void*) iterator, 8); } return (void*) iterator; }
+    internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete((void*) iterator, 8); } return iterator; }
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAq.__clr_placement_new_t __unnamed002) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAq.__clr_placement_new_t  tag) {}
     internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsBf.__clr_placement_new_t __unnamed002) { return _Where; }

@@ -302,7 +302,7 @@ internal partial class Module1
 
     internal static unsafe void* AcfHandleAsVoid(std.acf** _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe std.acf** ForwardAcfHandleArg(std.acf** _Arg)
@@ -364,17 +364,17 @@ internal partial class Module1
 
     internal static unsafe void* EditInfoAsVoid(Layout.EditInfo* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe void* ByteVectorAsVoid(std.ByteVector* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe void* ExtLayerInfoAsVoid(Layout.ExtLayerInfo* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe std.acf* ConstructAcfFromLp(std.lp* _Al, std.ahl* _Val)
@@ -409,7 +409,7 @@ internal partial class Module1
 
     internal static unsafe void* AhlAsVoid(std.ahl* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe std.acf** ForwardAcfHandleRef(std.acf** _Arg)
@@ -543,7 +543,7 @@ internal partial class Module1
 
     internal static unsafe void* AdjustmentLayerAsVoid(Layout.AdjustmentLayer* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, ag.__clr_placement_new_t _Tag)
@@ -616,7 +616,7 @@ internal partial class Module1
 
     internal static unsafe void* ImageLayerAsVoid(Layout.ImageLayer* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe void DispatchMoveAssign(int internal_which, int logical_which, boost.gv.move_assigner* visitor, void* storage)
@@ -1204,11 +1204,11 @@ internal partial class Module1
 
     internal static unsafe void* ImageMetadataAsVoid(Layout.ImageMetadata* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 
     internal static unsafe void* EffectParametersContextAsVoid(Layout.EffectParametersContext* _It)
     {
-        return (void*)_It;
+        return _It;
     }
 }

@@ -88,7 +88,7 @@ public class ParameterNativeHandle : SafeHandleZeroOrMinusOneIsInvalid
     [SpecialName]
     public unsafe Layout.Parameter* op_MemberSelection()
     {
-        var result = Module1.ReadBiuParameter((IParameterHolder*)pPtr);
+        var result = Module1.ReadParameter((IParameterHolder*)pPtr);
         GC.KeepAlive(this);
         return result;
     }
