@@ -86,7 +86,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, ah.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, ah.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -201,7 +201,7 @@ internal partial class Module1
 		return (std._Facet_base*)ptr;
 	}
 
-	internal unsafe static void DestroyChars(std.dbj* a, sbyte* A_0, sbyte* A_1)
+	internal unsafe static void DestroyChars(std.dbj* a, sbyte* _First, sbyte* _Last)
 	{
 	}
 
@@ -266,15 +266,15 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of A_0 chooses whether storage is freed after cleanup: with it set the 24-byte object
+	/// Bit 0 of _Flags chooses whether storage is freed after cleanup: with it set the 24-byte object
 	/// is deleted, without it only qpn runs. The pointer is returned in both cases, so after a
 	/// delete it must not be used.
 	/// </summary>
-	internal unsafe static void* DeletingDestructor(std.dbj* a, uint A_0)
+	internal unsafe static void* DeletingDestructor(std.dbj* a, uint _Flags)
 	{
 		Module1.qpn(a);
 		void* result;
-		if ((A_0 & 1U) != 0U)
+		if ((_Flags & 1U) != 0U)
 		{
 			Module1.delete(a, 24UL);
 			result = a;
@@ -300,7 +300,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong MaxSize(std.dbj* a)
 	{
-		return 9223372036854775807UL;
+		return long.MaxValue;
 	}
 
 	internal unsafe static void Tidy(std.dbj* a)
@@ -374,7 +374,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, u.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, u.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -425,11 +425,11 @@ internal partial class Module1
 		Module1.shq(_Obj);
 	}
 
-	internal unsafe static void* DeletingDestructor(Layout.ColorProfile* a, uint A_0)
+	internal unsafe static void* DeletingDestructor(Layout.ColorProfile* a, uint _Flags)
 	{
 		Module1.shq(a);
 		void* result;
-		if ((A_0 & 1U) != 0U)
+		if ((_Flags & 1U) != 0U)
 		{
 			Module1.delete(a, 48UL);
 			result = a;
@@ -471,13 +471,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static string ToManagedString(char* _src, ulong _count)
 	{
-		if (_count > 2147483647UL)
+		if (_count > int.MaxValue)
 		{
 			throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
 		}
-		int startIndex = 0;
-		int length = (int)_count;
-		return new string(_src, startIndex, length);
+		return new string(_src, 0, (int)_count);
 	}
 
 	/// <summary>
@@ -495,7 +493,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, al.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, al.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -684,7 +682,7 @@ internal partial class Module1
 		return (std.dfx*)a;
 	}
 
-	internal unsafe static ulong MaxSize(std.dfx* A_0)
+	internal unsafe static ulong MaxSize(std.dfx* a)
 	{
 		return 576460752303423487UL;
 	}
@@ -743,7 +741,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, av.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, av.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -845,7 +843,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, ai.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, ai.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -901,21 +899,21 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, ae.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, ae.__clr_placement_new_t _Tag)
 	{
 	}
 
-	internal unsafe static boost.none_t* Construct(boost.none_t* a, boost.none_t.init_tag A_0)
-	{
-		return a;
-	}
-
-	internal unsafe static boost.optional_ns.in_place_init_t* Construct(boost.optional_ns.in_place_init_t* a, boost.optional_ns.in_place_init_t.init_tag A_0)
+	internal unsafe static boost.none_t* Construct(boost.none_t* a, boost.none_t.init_tag _Tag)
 	{
 		return a;
 	}
 
-	internal unsafe static boost.optional_ns.in_place_init_if_t* Construct(boost.optional_ns.in_place_init_if_t* a, boost.optional_ns.in_place_init_if_t.init_tag A_0)
+	internal unsafe static boost.optional_ns.in_place_init_t* Construct(boost.optional_ns.in_place_init_t* a, boost.optional_ns.in_place_init_t.init_tag _Tag)
+	{
+		return a;
+	}
+
+	internal unsafe static boost.optional_ns.in_place_init_if_t* Construct(boost.optional_ns.in_place_init_if_t* a, boost.optional_ns.in_place_init_if_t.init_tag _Tag)
 	{
 		return a;
 	}
@@ -955,7 +953,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static boost.multi_index.detail.unbounded_helper* Construct(boost.multi_index.detail.unbounded_helper* a, boost.multi_index.detail.unbounded_helper* A_0)
+	internal unsafe static boost.multi_index.detail.unbounded_helper* Construct(boost.multi_index.detail.unbounded_helper* a, boost.multi_index.detail.unbounded_helper* _Right)
 	{
 		return a;
 	}
@@ -1095,11 +1093,11 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void* DeletingDestructor(boost.asio.system_context* a, uint A_0)
+	internal unsafe static void* DeletingDestructor(boost.asio.system_context* a, uint _Flags)
 	{
 		Module1.rhx(a);
 		void* result;
-		if ((A_0 & 1U) != 0U)
+		if ((_Flags & 1U) != 0U)
 		{
 			Module1.delete(a, 24UL);
 			result = a;
@@ -1160,7 +1158,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void PlacementDelete(void* A_0, void* A_1, z.__clr_placement_new_t A_2)
+	internal unsafe static void PlacementDelete(void* _Ptr, void* _Where, z.__clr_placement_new_t _Tag)
 	{
 	}
 
@@ -1337,19 +1335,19 @@ internal partial class Module1
 	/// <summary>
 	/// Only the node pointer is stored; the container argument is discarded.
 	/// </summary>
-	internal unsafe static std.dre* Construct(std.dre* a, std.abe* A_0, std.wf* A_1)
+	internal unsafe static std.dre* Construct(std.dre* a, std.abe* _Pnode, std.wf* _Plist)
 	{
-		*(ulong*)((void*)a) = (ulong)A_0;
+		*(ulong*)a = (ulong)_Pnode;
 		return a;
 	}
 
-	internal unsafe static std.drd* Construct(std.drd* a, std.abe* A_0, std.wf* A_1)
+	internal unsafe static std.drd* Construct(std.drd* a, std.abe* _Pnode, std.wf* _Plist)
 	{
-		*(ulong*)((void*)a) = (ulong)A_0;
+		*(ulong*)a = (ulong)_Pnode;
 		return a;
 	}
 
-	internal unsafe static void DestroyRange(std.avg* a, Layout.ParameterDefinition* A_0, Layout.ParameterDefinition* A_1)
+	internal unsafe static void DestroyRange(std.avg* a, Layout.ParameterDefinition* _First, Layout.ParameterDefinition* _Last)
 	{
 	}
 

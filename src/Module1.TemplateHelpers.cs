@@ -1074,7 +1074,7 @@ internal partial class Module1
     internal static unsafe ulong MaxByteVectorSize(std.ByteVector* _This)
     {
         // long.MaxValue is returned as the size limit, not ulong.MaxValue.
-        return 9223372036854775807uL;
+        return long.MaxValue;
     }
 
     internal static unsafe std.vw* CastToVwFromBri(std.bri* _Container)
