@@ -13,7 +13,7 @@ public class MiplImageInpainter : IDisposable
 	/// </summary>
 	private GCHandle gcHandleCallback;
 
-	private unsafe void ImageInpaintProgress(double progress, void* __unnamed001)
+	private unsafe void ImageInpaintProgress(double progress, void* context)
 	{
 		// Progress is dropped when no callback is set. The context pointer is ignored.
 		if (_callback != null)

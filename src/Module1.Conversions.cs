@@ -81,7 +81,7 @@ internal partial class Module1
 	/// Placement new does no allocation and returns _Where unchanged; the caller owns the storage
 	/// and its lifetime.
 	/// </summary>
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, ah.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ah.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -209,7 +209,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static sbyte* ValueInitialize(std.dbj* a, sbyte* _Dest, ulong _Count, std._Value_init_tag __unnamed002)
+	internal unsafe static sbyte* ValueInitialize(std.dbj* a, sbyte* _Dest, ulong _Count, std._Value_init_tag _Tag)
 	{
 		return Module1.qpc(_Dest, _Count, (std.rd*)a);
 	}
@@ -313,7 +313,7 @@ internal partial class Module1
 		return (std.rd*)a;
 	}
 
-	internal unsafe static void CopyChars(std.dbj* a, sbyte* _First, sbyte* _Last, sbyte* _Dest, std.gq __unnamed003)
+	internal unsafe static void CopyChars(std.dbj* a, sbyte* _First, sbyte* _Last, sbyte* _Dest, std.gq _Tag)
 	{
 		Module1.qpv(_First, _Last, _Dest, (std.rd*)a);
 	}
@@ -323,7 +323,7 @@ internal partial class Module1
 		return (std.rd*)a;
 	}
 
-	internal unsafe static std.adz* Construct(std.adz* a, std._Zero_then_variadic_args_t __unnamed000, std._Facet_base** b)
+	internal unsafe static std.adz* Construct(std.adz* a, std._Zero_then_variadic_args_t _Tag, std._Facet_base** b)
 	{
 		*(ulong*)((void*)a) = *(ulong*)((void*)b);
 		return a;
@@ -364,12 +364,12 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void Construct(std.rd* __unnamed000, sbyte* _Ptr, sbyte* a)
+	internal unsafe static void Construct(std.rd* _Al, sbyte* _Ptr, sbyte* a)
 	{
 		*(sbyte*)_Ptr = *(sbyte*)a;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, u.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, u.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -460,7 +460,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, az.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, az.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -488,7 +488,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, al.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, al.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -585,7 +585,7 @@ internal partial class Module1
 	/// <summary>
 	/// Skips the self check, so a and _Right must be different objects.
 	/// </summary>
-	internal unsafe static void CopyAssign(std.iy* a, std.iy* _Right, std._Equal_allocators __unnamed001)
+	internal unsafe static void CopyAssign(std.iy* a, std.iy* _Right, std._Equal_allocators _Tag)
 	{
 		Module1.mkc(a);
 		Module1.mkh(a, _Right);
@@ -736,7 +736,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, av.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, av.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -833,12 +833,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool NotEqualsNull(std.kh* _Left, void* __unnamed001)
+	internal unsafe static bool NotEqualsNull(std.kh* _Left, void* _Null)
 	{
 		return *(long*)_Left != 0L;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, ai.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ai.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -854,7 +854,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool NotEqualsNull(std.bhc* _Left, void* __unnamed001)
+	internal unsafe static bool NotEqualsNull(std.bhc* _Left, void* _Null)
 	{
 		return *(long*)_Left != 0L;
 	}
@@ -894,7 +894,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, ae.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ae.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -1046,7 +1046,7 @@ internal partial class Module1
 		Module1.rgx(*(long*)a);
 	}
 
-	internal static void IgnoreSize(ulong __unnamed000)
+	internal static void IgnoreSize(ulong _Size)
 	{
 	}
 
@@ -1153,7 +1153,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong __unnamed000, void* _Where, z.__clr_placement_new_t __unnamed002)
+	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, z.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}

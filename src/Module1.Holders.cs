@@ -54,7 +54,7 @@ internal partial class Module1 {
     /// memory the caller already owns. The size argument is ignored, and the tag only selects this
     /// overload among the PlacementTags variants repeated through the class.
     /// </summary>
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAn.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAn.__clr_placement_new_t _Tag) { return _Where; }
     /// <summary>
     /// Pairs with the placement form above. Placement new allocated nothing, so nothing is freed
     /// here, and the memory at where stays with its owner.
@@ -84,7 +84,7 @@ internal partial class Module1 {
     /// Copies one float from value into _Ptr. The allocator argument is never read, and both
     /// pointers must be valid.
     /// </summary>
-    internal static unsafe void AssignFloatValue(IFloatAllocator*  __unnamed000, float*  _Ptr, float*  value) { *_Ptr = *value; }
+    internal static unsafe void AssignFloatValue(IFloatAllocator* _Al, float*  _Ptr, float*  value) { *_Ptr = *value; }
     /// <summary>
     /// Reinterprets the vector itself as its element allocator and passes the range from _First to
     /// _Last to nme, which copies it into _Dest. Whatever nme returns is discarded.
@@ -160,7 +160,7 @@ internal partial class Module1 {
     /// <summary>
     /// Delegates to wut to put value into _Ptr; the allocator argument is unused.
     /// </summary>
-    internal static unsafe void AssignElementValue(IElementAllocator*  __unnamed000, IElementPointer*  _Ptr, IElementPointer*  value) { wut(_Ptr, value); }
+    internal static unsafe void AssignElementValue(IElementAllocator* _Al, IElementPointer*  _Ptr, IElementPointer*  value) { wut(_Ptr, value); }
     /// <summary>
     /// Strict ordering: true only when pms reports a negative result, so two operands for which pms
     /// gives 0 compare false in both directions. U1 marshals the bool as a single byte.
@@ -178,7 +178,7 @@ internal partial class Module1 {
     /// Another placement new and delete pair for a different tag type, with the same return-_Where
     /// and do-nothing behaviour.
     /// </summary>
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsG.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsG.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsG.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Dereferences the holder's first field as a Parameter pointer, like ReadParameterPointer but
@@ -195,7 +195,7 @@ internal partial class Module1 {
     /// Forwards both objects to ruo, which writes value into _Obj.
     /// </summary>
     internal static unsafe void AssignParameter(Layout.Parameter*  _Obj, Layout.Parameter*  value) { ruo(_Obj, value); }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAc.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAc.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAc.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Treats the sequence's first field as the start of its bytes and adds _Pos. For example, with
@@ -214,13 +214,13 @@ internal partial class Module1 {
     /// pointer. The second argument is never read.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasNonNullBio(IBoolHolderLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) != 0; }
+    internal static unsafe bool HasNonNullBio(IBoolHolderLeft*  _Left, void* _Null) { return *((long*) _Left) != 0; }
     internal static unsafe IBoolHolderLeft* ReturnBioPointer(IBoolHolderLeft* _Arg) { return _Arg; }
     internal static unsafe byte* ReturnBytePointer(byte* _Arg) { return _Arg; }
     /// <summary>
     /// Copies a single byte; the allocator argument is ignored.
     /// </summary>
-    internal static unsafe void AssignByteValue(IByteAllocator*  __unnamed000, byte* _Ptr, byte* value) { *_Ptr = *value; }
+    internal static unsafe void AssignByteValue(IByteAllocator* _Al, byte* _Ptr, byte* value) { *_Ptr = *value; }
     internal static unsafe Layout.MaskImage* ReadMaskImageFromHolder(IMaskHolder*  holder) { return *((Layout.MaskImage**) holder); }
     /// <summary>
     /// Uses the sequence as its byte allocator and returns whatever pbi reports after copying the
@@ -229,7 +229,7 @@ internal partial class Module1 {
     internal static unsafe byte* CopyBytesWithAllocator(IByteSequence* sequence, byte* _First, byte* _Last, byte* _Dest) { return pbi(_First, _Last, _Dest, (IByteAllocator*) sequence); }
     internal static unsafe Layout.MaskImage* ReturnMaskImagePointer(Layout.MaskImage* _Val) { return _Val; }
     internal static unsafe void* MaskImageToVoidPointer(Layout.MaskImage*  _It) { return _It; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAw.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAw.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAw.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reads the owned FloatBlock pointer without taking ownership; the slot keeps it.
@@ -247,13 +247,13 @@ internal partial class Module1 {
     /// True when the slot is zero; this is the opposite test to HasNonNullBio.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullNn(IOwnedNullCheck*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
+    internal static unsafe bool IsNullNn(IOwnedNullCheck*  _Left, void* _Null) { return *((long*) _Left) == 0; }
     internal static unsafe Layout.cad* ReadCadFromNn(IOwnedNullCheck*  holder) { return *((Layout.cad**) holder); }
     /// <summary>
     /// True when the slot holds a non-zero value.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullFk2(IBoolCheckLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) != 0; }
+    internal static unsafe bool HasNonNullFk2(IBoolCheckLeft*  _Left, void* _Null) { return *((long*) _Left) != 0; }
     /// <summary>
     /// Zeroes the slot without freeing it. Any previous pointer is dropped rather than released, so
     /// ownership must already have been taken out, for example with ReleaseOwnedPointerValue.
@@ -271,19 +271,19 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void CopyMaskToAnt(Point3*  src, FloatBlock*  dst, ulong size) { pvy(src, dst, size); }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBhc(IPointerNullCheck*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
+    internal static unsafe bool IsNullBhc(IPointerNullCheck*  _Left, void* _Null) { return *((long*) _Left) == 0; }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBhg(ICcuHolder*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
+    internal static unsafe bool IsNullBhg(ICcuHolder*  _Left, void* _Null) { return *((long*) _Left) == 0; }
     internal static unsafe Layout.ccu* ReadCcuFromBhg(ICcuHolder*  holder) { return *((Layout.ccu**) holder); }
     /// <summary>
-    /// True when the mask holder's first field is zero; IsNullAzlAlt tests the same holder type and
-    /// gives the opposite answer.
+    /// True when the mask holder's first field is zero; HasNonNullAzl tests the same holder type
+    /// and gives the opposite answer.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullAzl(IMaskHolderLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
+    internal static unsafe bool IsNullAzl(IMaskHolderLeft*  _Left, void* _Null) { return *((long*) _Left) == 0; }
     internal static unsafe void CopyFloatsToAnt(float*  src, FloatBlock*  dst, ulong size) { pvz(src, dst, size); }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullAzlAlt(IMaskHolderLeft*  _Left, void*  __unnamed001) { return *((long*) _Left) != 0; }
+    internal static unsafe bool HasNonNullAzl(IMaskHolderLeft*  _Left, void* _Null) { return *((long*) _Left) != 0; }
     internal static unsafe void CopyFloatsToPo(float*  src, Layout.po*  dst, ulong size) { pwa(src, dst, size); }
     /// <summary>
     /// Frees _Ptr through ruw with no null check. The owner argument is never read, so any slot
@@ -333,7 +333,7 @@ internal partial class Module1 {
     /// Copies the raw pointer from source and leaves source unchanged, so both places refer to the
     /// same block until one of them is cleared.
     /// </summary>
-    internal static unsafe IOwnedPointerWrapper* ConstructOwnedPointerFromAnt(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t __unnamed000, FloatBlock**  source) { *((long*) wrapper) = *((long*) source); return (IOwnedPointerWrapper*) wrapper; }
+    internal static unsafe IOwnedPointerWrapper* ConstructOwnedPointerFromAnt(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t _Tag, FloatBlock**  source) { *((long*) wrapper) = *((long*) source); return (IOwnedPointerWrapper*) wrapper; }
     /// <summary>
     /// Typed form of the exchange above: it returns the old value and writes the new one, with no
     /// freeing.
@@ -341,7 +341,7 @@ internal partial class Module1 {
     internal static unsafe FloatBlock* ExchangeAntPointerAlt(FloatBlock** _Val, FloatBlock** _New_val) { FloatBlock* _Old_val; _Old_val = *_Val; *_Val = *_New_val; return _Old_val; }
     internal static unsafe void* CcvIteratorToVoid(Layout.ccv*  _It) { return _It; }
     internal static unsafe FloatBlock** ReturnAntPointerPointer(FloatBlock** _Arg) { return _Arg; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAy.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAy.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAy.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reads HistogramColors through the holder's first field; ReadImageHistogram below does the
@@ -363,7 +363,7 @@ internal partial class Module1 {
     internal static unsafe void SeeImageHistogram(Layout.ImageHistogram* _Obj) { see(_Obj); }
     internal static unsafe void* ImageHistogramToVoid(Layout.ImageHistogram*  _It) { return _It; }
     internal static unsafe void* HistogramColorsToVoid(Layout.HistogramColors*  _It) { return _It; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAj.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAj.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAj.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Passes the vector and the value to pzc; ClearPenVector below likewise hands the whole vector
@@ -391,7 +391,7 @@ internal partial class Module1 {
     /// field.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBgs(IBaseLayerRef*  _Left, void*  __unnamed001) { return *((long*) _Left) == 0; }
+    internal static unsafe bool IsNullBgs(IBaseLayerRef*  _Left, void* _Null) { return *((long*) _Left) == 0; }
     internal static unsafe Layout.BaseLayer* ReadBaseLayer(IBaseLayerRef*  holder) { return *((Layout.BaseLayer**) holder); }
     internal static unsafe Layout.PointFloat* ReturnPenPointer(Layout.PointFloat* _Arg) { return _Arg; }
     internal static unsafe Layout.PointFloat* ReturnPenPointerAlt(Layout.PointFloat* _Ptr) { return _Ptr; }
@@ -399,7 +399,7 @@ internal partial class Module1 {
     /// Delegates to ConstructPointFloat to build the pen value at _Ptr from value; the allocator is
     /// unused.
     /// </summary>
-    internal static unsafe void ConstructPenValue(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
+    internal static unsafe void ConstructPenValue(IPenAllocator* _Al, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
     internal static unsafe IBrushSettingRef* ReturnBrushSettingRef(IBrushSettingRef* _Arg) { return _Arg; }
     internal static unsafe IBrushSettingRefAlt* ReturnBrushSettingRefAlt(IBrushSettingRefAlt* _Arg) { return _Arg; }
     internal static unsafe IBaseLayerRef* ReturnBgsPointer(IBaseLayerRef* _Arg) { return _Arg; }
@@ -450,10 +450,10 @@ internal partial class Module1 {
     /// <summary>
     /// Repeats the ConstructPointFloat construction; the allocator argument is ignored here too.
     /// </summary>
-    internal static unsafe void ConstructPenValueAlt(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
+    internal static unsafe void ConstructPenValueAlt(IPenAllocator* _Al, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
     internal static unsafe Layout.PointFloat* ReturnPenPointerAlt4(Layout.PointFloat* _Arg) { return _Arg; }
-    internal static unsafe void ConstructPenValueAlt2(IPenAllocator*  __unnamed000, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsBd.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void ConstructPenValueAlt2(IPenAllocator* _Al, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBd.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBd.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reinterprets the block for qeg, which releases it; ReleaseVectorFloatAlt makes the same call
@@ -490,7 +490,7 @@ internal partial class Module1 {
     internal static unsafe void DeleteVectorIfRequested(IVectorDeleter* deleter, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) { if (_Dealloc) { delete((void*) deleter, 16); } }
     internal static unsafe Layout.HDRMergingPhaseName* ReturnHdrMergingPhaseName(Layout.HDRMergingPhaseName*  _Arg) { return _Arg; }
     internal static unsafe IVectorRef* ReturnCkjPointer(IVectorRef* vector) { return vector; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAa.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAa.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAa.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Swaps two ml pointers through a temporary; ownership moves with the values and nothing is
@@ -498,7 +498,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SwapImageDataPointers(Layout.ImageData** _Left, Layout.ImageData** _Right) { Layout.ImageData* _Tmp; _Tmp = *_Left; *_Left = *_Right; *_Right = _Tmp; }
     internal static unsafe Layout.ImageData** ReturnImageDataPointerPointer(Layout.ImageData** _Arg) { return _Arg; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAo.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAo.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAo.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Lets mfz fill the path from the string, then returns the path so calls can be chained.
@@ -531,7 +531,7 @@ internal partial class Module1 {
     /// Runs the same mjs-then-mjv sequence without the self-assignment check; the allocator tag
     /// only selects this overload.
     /// </summary>
-    internal static unsafe void AssignPathWithAllocators(IPathBase*  path, IPathBase*  _Right, std._Equal_allocators  __unnamed001) { mjs(path); mjv(path, _Right); }
+    internal static unsafe void AssignPathWithAllocators(IPathBase*  path, IPathBase*  _Right, std._Equal_allocators _Tag) { mjs(path); mjv(path, _Right); }
     internal static unsafe IDirectoryIteratorRef* CastDirectoryIteratorBase(IDirectoryIteratorBase*  iterator) { return (IDirectoryIteratorRef*) iterator; }
     internal static unsafe IDirectoryIteratorRef* CastDirectoryIteratorRef(IDirectoryIteratorRefAlt*  iterator) { return (IDirectoryIteratorRef*) iterator; }
     internal static unsafe IPathBase* ReturnPathPointer(IPathBase* _Val) { return _Val; }
@@ -540,26 +540,26 @@ internal partial class Module1 {
     /// <summary>
     /// Releases the iterator core behind _Ptr through qhr; the first argument is never read.
     /// </summary>
-    internal static unsafe void ReleaseDirectoryIteratorRef(IDirectoryIteratorRef*  __unnamed000, boost.filesystem.directory_iterator*  _Ptr) { qhr((IDirectoryIteratorCore*) _Ptr); }
+    internal static unsafe void ReleaseDirectoryIteratorRef(IDirectoryIteratorRef* _Al, boost.filesystem.directory_iterator*  _Ptr) { qhr((IDirectoryIteratorCore*) _Ptr); }
     /// <summary>
     /// Always runs qhr, and also frees 8 bytes at the iterator when bit 0 of flags is set. For
     /// example, flags 1 or 3 free the memory and flags 0 or 2 do not. The original address is
     /// returned in every case.
     /// </summary>
     internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete((void*) iterator, 8); } return iterator; }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAq.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAq.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAq.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsBf.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBf.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBf.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsBh.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBh.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBh.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsAd.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAd.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAd.__clr_placement_new_t  tag) {}
     /// <summary>
     /// roundf rounds halfway values away from zero, so 2.5 gives 3 and -2.5 gives -3.
     /// </summary>
     internal static float round(float _Xx) { return roundf(_Xx); }
-    internal static unsafe void* PlacementNewAg(ulong __unnamed000, void* _Where, PlacementTagsQ.__clr_placement_new_t __unnamed002) { return _Where; }
+    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsQ.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsQ.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Dereferences the wrapper and steps 16 bytes past the address it holds; it does not check
