@@ -24,11 +24,10 @@ namespace CyraTo
       // release is a no-op.
       if (!IsInvalid)
       {
-        var p = pPtr;
-        if (p != null)
+        if (pPtr != null)
         {
           // 1u selects the deleting destructor, which also frees the pointer object.
-          Module1.DeleteImageLayerPtr(p, 1u); // destructor
+          Module1.DeleteImageLayerPtr(pPtr, 1u); // destructor
         }
 
         this.handle = IntPtr.Zero;
@@ -44,10 +43,9 @@ namespace CyraTo
     protected void RemoveGCPressure()
     {
       // Clears the stored amount so pressure is never removed twice.
-      var gcPressure = _gcPressure;
-      if (gcPressure > 0)
+      if (_gcPressure > 0)
       {
-        GC.RemoveMemoryPressure((long)gcPressure);
+        GC.RemoveMemoryPressure((long)_gcPressure);
       }
 
       _gcPressure = 0;

@@ -25,12 +25,11 @@ namespace CyraTo
       // release does nothing.
       if (!IsInvalid)
       {
-        var p = pPtr;
-        if (p != null)
+        if (pPtr != null)
         {
           // Second argument 1u selects the deleting form of the destructor, freeing the pointer
           // object itself.
-          Module1.DeleteAdjustmentLayerPtr(p, 1u); // destructor
+          Module1.DeleteAdjustmentLayerPtr(pPtr, 1u); // destructor
         }
 
         this.handle = IntPtr.Zero;
@@ -49,10 +48,9 @@ namespace CyraTo
     {
       // RemoveGCPressure is idempotent: the stored amount is cleared, so calling it twice removes
       // pressure only once.
-      var gcPressure = _gcPressure;
-      if (gcPressure > 0)
+      if (_gcPressure > 0)
       {
-        GC.RemoveMemoryPressure((long)gcPressure);
+        GC.RemoveMemoryPressure((long)_gcPressure);
       }
 
       _gcPressure = 0;
