@@ -397,7 +397,7 @@ namespace ImageProcessing
                 // The engine-side teardown runs before the 16-byte block is freed, because the
                 // destroy step still reads the composer's memory.
                 Module1.DestroyComposer(composer);
-                Module1.delete((void*)composer, 16ul);
+                Module1.delete(composer, 16ul);
                 // Clearing the field makes a second release a no-op instead of destroying and
                 // freeing the same block twice.
                 this._miplApi = null;
@@ -589,7 +589,7 @@ namespace ImageProcessing
 
         public override void SetShowMask(bool showMask)
         {
-            _miplApi.SetShowMask((bool)showMask);
+            _miplApi.SetShowMask(showMask);
         }
 
         public override void BeginEraseModeOnLayer(string layerid)
