@@ -203,17 +203,17 @@ public partial class MiplBrushController : IDisposable
 			{
 				try
 				{
-					((BrushLayerHandle)_layer).Dispose();
+					_layer.Dispose();
 				}
 				finally
 				{
 					try
 					{
-						((BrushSettingHandle)_brushSetting).Dispose();
+						_brushSetting.Dispose();
 					}
 					finally
 					{
-						((BrushControllerHandle)_brushController).Dispose();
+						_brushController.Dispose();
 					}
 				}
 			}

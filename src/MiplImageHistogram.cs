@@ -22,17 +22,17 @@ namespace CyraTo
          {
             try
             {
-               ((HistogramColorsHandle)_curvesColors).Dispose();
+               _curvesColors.Dispose();
             }
             finally
             {
                try
                {
-                  ((HistogramColorsHandle)_histogramColors).Dispose();
+                  _histogramColors.Dispose();
                }
                finally
                {
-                  ((ImageHistogramHandle)_imageHistogram).Dispose();
+                  _imageHistogram.Dispose();
                }
             }
          }
