@@ -1,6 +1,6 @@
 // Stand-in for the C++ runtime's and Win32's functions that only the module's template helpers
 // call (containers, iterators, strings, paths, boost internals, the C stdio and critical sections).
-// No job of the library reaches them, so each one throws NotSupportedException.
+// None of the library's public members reaches them, so each one throws NotSupportedException.
 using System;
 
 internal partial class Module1
