@@ -81,7 +81,7 @@ internal partial class Module1
 	/// Placement new does no allocation and returns _Where unchanged; the caller owns the storage
 	/// and its lifetime.
 	/// </summary>
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ah.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, ah.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -369,7 +369,7 @@ internal partial class Module1
 		*(sbyte*)_Ptr = *(sbyte*)a;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, u.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, u.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -460,7 +460,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, az.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, az.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -488,7 +488,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, al.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, al.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -736,7 +736,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, av.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, av.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -838,7 +838,7 @@ internal partial class Module1
 		return *(long*)_Left != 0L;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ai.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, ai.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -894,7 +894,7 @@ internal partial class Module1
 		return _It;
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, ae.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, ae.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}
@@ -1153,7 +1153,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void* PlacementNewAg(ulong _Size, void* _Where, z.__clr_placement_new_t _Tag)
+	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, z.__clr_placement_new_t _Tag)
 	{
 		return _Where;
 	}

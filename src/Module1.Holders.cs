@@ -54,7 +54,7 @@ internal partial class Module1 {
     /// memory the caller already owns. The size argument is ignored, and the tag only selects this
     /// overload among the PlacementTags variants repeated through the class.
     /// </summary>
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAn.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAn.__clr_placement_new_t _Tag) { return _Where; }
     /// <summary>
     /// Pairs with the placement form above. Placement new allocated nothing, so nothing is freed
     /// here, and the memory at where stays with its owner.
@@ -178,7 +178,7 @@ internal partial class Module1 {
     /// Another placement new and delete pair for a different tag type, with the same return-_Where
     /// and do-nothing behaviour.
     /// </summary>
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsG.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsG.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsG.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Dereferences the holder's first field as a Parameter pointer, like ReadParameterPointer but
@@ -195,7 +195,7 @@ internal partial class Module1 {
     /// Forwards both objects to ruo, which writes value into _Obj.
     /// </summary>
     internal static unsafe void AssignParameter(Layout.Parameter*  _Obj, Layout.Parameter*  value) { ruo(_Obj, value); }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAc.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAc.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAc.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Treats the sequence's first field as the start of its bytes and adds _Pos. For example, with
@@ -229,7 +229,7 @@ internal partial class Module1 {
     internal static unsafe byte* CopyBytesWithAllocator(IByteSequence* sequence, byte* _First, byte* _Last, byte* _Dest) { return pbi(_First, _Last, _Dest, (IByteAllocator*) sequence); }
     internal static unsafe Layout.MaskImage* ReturnMaskImagePointer(Layout.MaskImage* _Val) { return _Val; }
     internal static unsafe void* MaskImageToVoidPointer(Layout.MaskImage*  _It) { return _It; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAw.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAw.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAw.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reads the owned FloatBlock pointer without taking ownership; the slot keeps it.
@@ -341,7 +341,7 @@ internal partial class Module1 {
     internal static unsafe FloatBlock* ExchangeAntPointerAlt(FloatBlock** _Val, FloatBlock** _New_val) { FloatBlock* _Old_val; _Old_val = *_Val; *_Val = *_New_val; return _Old_val; }
     internal static unsafe void* CcvIteratorToVoid(Layout.ccv*  _It) { return _It; }
     internal static unsafe FloatBlock** ReturnAntPointerPointer(FloatBlock** _Arg) { return _Arg; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAy.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAy.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAy.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reads HistogramColors through the holder's first field; ReadImageHistogram below does the
@@ -363,7 +363,7 @@ internal partial class Module1 {
     internal static unsafe void SeeImageHistogram(Layout.ImageHistogram* _Obj) { see(_Obj); }
     internal static unsafe void* ImageHistogramToVoid(Layout.ImageHistogram*  _It) { return _It; }
     internal static unsafe void* HistogramColorsToVoid(Layout.HistogramColors*  _It) { return _It; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAj.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAj.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAj.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Passes the vector and the value to pzc; ClearPenVector below likewise hands the whole vector
@@ -453,7 +453,7 @@ internal partial class Module1 {
     internal static unsafe void ConstructPenValueAlt(IPenAllocator* _Al, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
     internal static unsafe Layout.PointFloat* ReturnPenPointerAlt4(Layout.PointFloat* _Arg) { return _Arg; }
     internal static unsafe void ConstructPenValueAlt2(IPenAllocator* _Al, Layout.PointFloat*  _Ptr, Layout.PointFloat*  value) { ConstructPointFloat(_Ptr, value); }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBd.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsBd.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBd.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Reinterprets the block for qeg, which releases it; ReleaseVectorFloatAlt makes the same call
@@ -490,7 +490,7 @@ internal partial class Module1 {
     internal static unsafe void DeleteVectorIfRequested(IVectorDeleter* deleter, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) { if (_Dealloc) { delete((void*) deleter, 16); } }
     internal static unsafe Layout.HDRMergingPhaseName* ReturnHdrMergingPhaseName(Layout.HDRMergingPhaseName*  _Arg) { return _Arg; }
     internal static unsafe IVectorRef* ReturnCkjPointer(IVectorRef* vector) { return vector; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAa.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAa.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAa.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Swaps two ml pointers through a temporary; ownership moves with the values and nothing is
@@ -498,7 +498,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SwapImageDataPointers(Layout.ImageData** _Left, Layout.ImageData** _Right) { Layout.ImageData* _Tmp; _Tmp = *_Left; *_Left = *_Right; *_Right = _Tmp; }
     internal static unsafe Layout.ImageData** ReturnImageDataPointerPointer(Layout.ImageData** _Arg) { return _Arg; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAo.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAo.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAo.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Lets mfz fill the path from the string, then returns the path so calls can be chained.
@@ -547,19 +547,19 @@ internal partial class Module1 {
     /// returned in every case.
     /// </summary>
     internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete((void*) iterator, 8); } return iterator; }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAq.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAq.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAq.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBf.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsBf.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBf.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsBh.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsBh.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsBh.__clr_placement_new_t  tag) {}
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsAd.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAd.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAd.__clr_placement_new_t  tag) {}
     /// <summary>
     /// roundf rounds halfway values away from zero, so 2.5 gives 3 and -2.5 gives -3.
     /// </summary>
     internal static float round(float _Xx) { return roundf(_Xx); }
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, PlacementTagsQ.__clr_placement_new_t _Tag) { return _Where; }
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsQ.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsQ.__clr_placement_new_t  tag) {}
     /// <summary>
     /// Dereferences the wrapper and steps 16 bytes past the address it holds; it does not check

@@ -546,7 +546,7 @@ internal partial class Module1
         return _It;
     }
 
-    internal static unsafe void* PlacementNewAg(ulong _Size, void* _Where, ag.__clr_placement_new_t _Tag)
+    internal static unsafe void* PlacementNew(ulong _Size, void* _Where, ag.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
