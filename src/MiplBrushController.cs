@@ -46,7 +46,7 @@ public partial class MiplBrushController : IDisposable
 		GC.KeepAlive(this);
 		var maskImage = new MaskImageHandle(image);
 		var maskData = new MaskDataHandle(data);
-		if (Module1.IsNullBhq((bhq*)image, null))
+		if (Module1.IsNullMaskImageSharedPtr(image, null))
 		{
 			maskData.Dispose();
 			maskImage.Dispose();

@@ -494,14 +494,14 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNullBhq(std.bhq* _Left, void* _Null)
+    internal static unsafe bool IsNullMaskImageSharedPtr(std.MaskImageSharedPtr* _Left, void* _Null)
     {
         // The holder counts as null when its first 8 bytes are zero; the _Null argument is never
         // read.
         return *(long*)_Left == 0L;
     }
 
-    internal static unsafe Layout.MaskImage* LoadMaskImage(std.bhq* _Holder)
+    internal static unsafe Layout.MaskImage* LoadMaskImage(std.MaskImageSharedPtr* _Holder)
     {
         return *(Layout.MaskImage**)_Holder;
     }
@@ -516,7 +516,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.bhq* ForwardBhqPointer(std.bhq* _Arg)
+    internal static unsafe std.MaskImageSharedPtr* ForwardMaskImageSharedPtr(std.MaskImageSharedPtr* _Arg)
     {
         return _Arg;
     }

@@ -54,7 +54,6 @@ namespace std
     public struct ParameterSharedPtr { }
     public struct EffectSharedPtr { }
     public struct bhm { }
-    public struct bhq { }
     public struct AdjustmentLayerPtrBase { }
     public struct EffectPtrBase { }
     public struct MaskImagePtrBase { }
