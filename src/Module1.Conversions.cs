@@ -59,13 +59,10 @@ internal partial class Module1
 
 	/// <summary>
 	/// Frees exactly 48 bytes, so every node passed here must have come from a 48-byte allocation.
-	/// The local num is never read.
 	/// </summary>
 	internal unsafe static void Deallocate(std.czp* _Al, std.czn* _Ptr)
 	{
-		uint num = 48U;
-		void* ptr = (void*)_Ptr;
-		Module1.delete(ptr, 48UL);
+		Module1.delete(_Ptr, 48UL);
 	}
 
 	internal unsafe static std.iy* Forward(std.iy* _Val)
@@ -105,7 +102,7 @@ internal partial class Module1
 		}
 		else
 		{
-			*(sbyte*)_Byte = (sbyte)num;
+			*_Byte = (sbyte)num;
 			result = true;
 		}
 		return result;
@@ -114,7 +111,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool WriteChar(sbyte _Byte, _iobuf* _File)
 	{
-		return Module1.fputc((int)_Byte, _File) != -1;
+		return Module1.fputc(_Byte, _File) != -1;
 	}
 
 	/// <summary>
@@ -124,7 +121,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool UngetChar(sbyte* _Byte, _iobuf* _File)
 	{
-		return Module1.ungetc((byte)(*(sbyte*)_Byte), _File) != -1;
+		return Module1.ungetc((byte)*_Byte, _File) != -1;
 	}
 
 	internal unsafe static sbyte* GetPointer(std.dbj* a)
@@ -162,7 +159,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ToInt(sbyte* _Ch)
 	{
-		return (int)(byte)(*(sbyte*)_Ch);
+		return (byte)*_Ch;
 	}
 
 	internal unsafe static std.dbj* GetPointer(std.FileDataSharedPtr* a)
@@ -366,7 +363,7 @@ internal partial class Module1
 
 	internal unsafe static void Construct(std.rd* _Al, sbyte* _Ptr, sbyte* a)
 	{
-		*(sbyte*)_Ptr = *(sbyte*)a;
+		*_Ptr = *a;
 	}
 
 	internal unsafe static void* PlacementNew(ulong _Size, void* _Where, u.__clr_placement_new_t _Tag)
@@ -651,9 +648,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Deallocate(std.dfx* _Al, std.dfy* _Ptr)
 	{
-		uint num = 32U;
-		void* ptr = (void*)_Ptr;
-		Module1.delete(ptr, 32UL);
+		Module1.delete(_Ptr, 32UL);
 	}
 
 	internal unsafe static void SwapAllocators(std.rd* _Left, std.rd* _Right)
@@ -819,7 +814,7 @@ internal partial class Module1
 
 	internal unsafe static void DeleteValue(std.dik* a, int* _Ptr)
 	{
-		Module1.delete((void*)_Ptr, 4UL);
+		Module1.delete(_Ptr, 4UL);
 	}
 
 	internal unsafe static std.dim* GetDeleter(std.dil* a)
@@ -829,7 +824,7 @@ internal partial class Module1
 
 	internal unsafe static void DeleteValue(std.dim* a, double* _Ptr)
 	{
-		Module1.delete((void*)_Ptr, 8UL);
+		Module1.delete(_Ptr, 8UL);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -998,7 +993,7 @@ internal partial class Module1
 	/// </summary>
 	internal static ushort MakeLangId(ushort p, ushort s)
 	{
-		return (ushort)((int)s << 10 | (int)p);
+		return (ushort)(s << 10 | p);
 	}
 
 	internal static uint DefaultLangId()

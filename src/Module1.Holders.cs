@@ -258,14 +258,14 @@ internal partial class Module1 {
     /// Zeroes the slot without freeing it. Any previous pointer is dropped rather than released, so
     /// ownership must already have been taken out, for example with ReleaseOwnedPointerValue.
     /// </summary>
-    internal static unsafe IOwnedPointer* ResetOwnedPointer(IOwnedPointer* owner, void*  nullValue) { *((long*) owner) = 0; return (IOwnedPointer*) owner; }
+    internal static unsafe IOwnedPointer* ResetOwnedPointer(IOwnedPointer* owner, void*  nullValue) { *((long*) owner) = 0; return owner; }
     /// <summary>
     /// Takes _Right's pointer, zeroes _Right, stores the pointer in owner, and only then frees
     /// owner's previous pointer through ruw. For example, if owner holds A and _Right holds B, the
     /// result is owner B, _Right 0, and A freed. When both arguments are the same slot nothing
     /// happens, which keeps the pointer from being freed while it is still held.
     /// </summary>
-    internal static unsafe IOwnedPointer* MoveAssignOwnedPointer(IOwnedPointer* owner, IOwnedPointer*  _Right) { void* _Old; if (owner != _Right) { long _Tmp; _Tmp = *((long*) _Right); *((long*) _Right) = 0; _Old = (void*) *((long*) owner); *((long*) owner) = _Tmp; if (_Old != null) { ruw(_Old); } } return (IOwnedPointer*) owner; }
+    internal static unsafe IOwnedPointer* MoveAssignOwnedPointer(IOwnedPointer* owner, IOwnedPointer*  _Right) { void* _Old; if (owner != _Right) { long _Tmp; _Tmp = *((long*) _Right); *((long*) _Right) = 0; _Old = (void*) *((long*) owner); *((long*) owner) = _Tmp; if (_Old != null) { ruw(_Old); } } return owner; }
     /// <summary>
     /// Passes the source, the destination block and size to pvy unchanged.
     /// </summary>
@@ -289,7 +289,7 @@ internal partial class Module1 {
     /// Frees _Ptr through ruw with no null check. The owner argument is never read, so any slot
     /// that still holds _Ptr is left pointing at it.
     /// </summary>
-    internal static unsafe void ReleaseOwnedAnt(IOwnedPointerPointer*  owner, FloatBlock*  _Ptr) { ruw((void*) _Ptr); }
+    internal static unsafe void ReleaseOwnedAnt(IOwnedPointerPointer*  owner, FloatBlock*  _Ptr) { ruw(_Ptr); }
     internal static unsafe IPointerNullCheck* ReturnBhcPointer(IPointerNullCheck* _Arg) { return _Arg; }
     internal static unsafe IOwnedNullCheck* ReturnNnPointer(IOwnedNullCheck* _Arg) { return _Arg; }
     /// <summary>
@@ -309,12 +309,12 @@ internal partial class Module1 {
     /// Zero-initialises a fresh wrapper, which makes later release and replace calls on it no-ops
     /// until a pointer is stored.
     /// </summary>
-    internal static unsafe IOwnedPointerWrapper* ConstructZeroOwnedPointer(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t  tag) { *((long*) wrapper) = 0; return (IOwnedPointerWrapper*) wrapper; }
+    internal static unsafe IOwnedPointerWrapper* ConstructZeroOwnedPointer(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t  tag) { *((long*) wrapper) = 0; return wrapper; }
     /// <summary>
     /// Stores _Ptr directly without checking or freeing what was there before, so it is only for
     /// slots that are uninitialised or already empty.
     /// </summary>
-    internal static unsafe IOwnedPointer* ConstructOwnedPointer(IOwnedPointer* owner, FloatBlock*  _Ptr) { *((void**) owner) = _Ptr; return (IOwnedPointer*) owner; }
+    internal static unsafe IOwnedPointer* ConstructOwnedPointer(IOwnedPointer* owner, FloatBlock*  _Ptr) { *((void**) owner) = _Ptr; return owner; }
     internal static unsafe IOwnedPointer* ReturnOwnedPointer(IOwnedPointer* _Val) { return _Val; }
     /// <summary>
     /// Reads the old pointer, stores _Ptr, then frees the old one if it was non-null. For example,
@@ -333,7 +333,7 @@ internal partial class Module1 {
     /// Copies the raw pointer from source and leaves source unchanged, so both places refer to the
     /// same block until one of them is cleared.
     /// </summary>
-    internal static unsafe IOwnedPointerWrapper* ConstructOwnedPointerFromAnt(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t _Tag, FloatBlock**  source) { *((long*) wrapper) = *((long*) source); return (IOwnedPointerWrapper*) wrapper; }
+    internal static unsafe IOwnedPointerWrapper* ConstructOwnedPointerFromAnt(IOwnedPointerWrapper* wrapper, std._Zero_then_variadic_args_t _Tag, FloatBlock**  source) { *((long*) wrapper) = *((long*) source); return wrapper; }
     /// <summary>
     /// Typed form of the exchange above: it returns the old value and writes the new one, with no
     /// freeing.
@@ -487,7 +487,7 @@ internal partial class Module1 {
     /// Frees 16 bytes at deleter only when _Dealloc is true; otherwise the memory stays with the
     /// caller.
     /// </summary>
-    internal static unsafe void DeleteVectorIfRequested(IVectorDeleter* deleter, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) { if (_Dealloc) { delete((void*) deleter, 16); } }
+    internal static unsafe void DeleteVectorIfRequested(IVectorDeleter* deleter, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) { if (_Dealloc) { delete(deleter, 16); } }
     internal static unsafe Layout.HDRMergingPhaseName* ReturnHdrMergingPhaseName(Layout.HDRMergingPhaseName*  _Arg) { return _Arg; }
     internal static unsafe IVectorRef* ReturnCkjPointer(IVectorRef* vector) { return vector; }
     internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAa.__clr_placement_new_t _Tag) { return _Where; }
@@ -546,7 +546,7 @@ internal partial class Module1 {
     /// example, flags 1 or 3 free the memory and flags 0 or 2 do not. The original address is
     /// returned in every case.
     /// </summary>
-    internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete((void*) iterator, 8); } return iterator; }
+    internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* iterator, uint flags) { qhr((IDirectoryIteratorCore*) iterator); if ((flags & 1U) != 0U) { delete(iterator, 8); } return iterator; }
     internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsAq.__clr_placement_new_t _Tag) { return _Where; }
     internal static unsafe void delete(void*  pointer, void*  where, PlacementTagsAq.__clr_placement_new_t  tag) {}
     internal static unsafe void* PlacementNew(ulong _Size, void* _Where, PlacementTagsBf.__clr_placement_new_t _Tag) { return _Where; }
@@ -575,7 +575,7 @@ internal partial class Module1 {
     /// <summary>
     /// Copies the source's stored pointer into target and returns target; source keeps its value.
     /// </summary>
-    internal static unsafe IPointerWrapper* CopyPointerWrapper(IPointerWrapperSource*  source, IPointerWrapper* target) { *((IPointerWrapperArg**) target) = *((IPointerWrapperArg**) source); return (IPointerWrapper*) target; }
+    internal static unsafe IPointerWrapper* CopyPointerWrapper(IPointerWrapperSource*  source, IPointerWrapper* target) { *((IPointerWrapperArg**) target) = *((IPointerWrapperArg**) source); return target; }
     /// <summary>
     /// Hands the source wrapper to qli for release.
     /// </summary>
@@ -583,5 +583,5 @@ internal partial class Module1 {
     /// <summary>
     /// Stores value as the wrapper's pointer and returns the wrapper; the tag is never read.
     /// </summary>
-    internal static unsafe IPointerWrapper* SetPointerWrapperValue(IPointerWrapper* wrapper, IPointerWrapperArg*  value, IPointerWrapperArgAlt*  tag) { *((IPointerWrapperArg**) wrapper) = value; return (IPointerWrapper*) wrapper; }
+    internal static unsafe IPointerWrapper* SetPointerWrapperValue(IPointerWrapper* wrapper, IPointerWrapperArg*  value, IPointerWrapperArgAlt*  tag) { *((IPointerWrapperArg**) wrapper) = value; return wrapper; }
 }
