@@ -94,15 +94,15 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ReadChar(sbyte* _Byte, _iobuf* _File)
 	{
-		int num = Module1.fgetc(_File);
+		int ch = Module1.fgetc(_File);
 		bool result;
-		if (num == -1)
+		if (ch == -1)
 		{
 			result = false;
 		}
 		else
 		{
-			*_Byte = (sbyte)num;
+			*_Byte = (sbyte)ch;
 			result = true;
 		}
 		return result;
@@ -140,15 +140,15 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int NotEof(int* _Meta)
 	{
-		int num = *_Meta;
+		int meta = *_Meta;
 		int result;
-		if (num == -1)
+		if (meta == -1)
 		{
 			result = 0;
 		}
 		else
 		{
-			result = num;
+			result = meta;
 		}
 		return result;
 	}
@@ -440,10 +440,10 @@ internal partial class Module1
 
 	internal unsafe static void Destroy(std.ddy* a)
 	{
-		ulong num = *(ulong*)a;
-		if (num != 0UL)
+		ulong pointer = *(ulong*)a;
+		if (pointer != 0UL)
 		{
-			Module1.mkc((std.iy*)num);
+			Module1.mkc((std.iy*)pointer);
 		}
 	}
 
@@ -605,15 +605,15 @@ internal partial class Module1
 		{
 			Module1.lyq();
 		}
-		ulong num = _Count * 32UL;
+		ulong bytes = _Count * 32UL;
 		void* result;
-		if (num >= 4096UL)
+		if (bytes >= 4096UL)
 		{
-			result = Module1.mwv(num);
+			result = Module1.mwv(bytes);
 		}
-		else if (num != 0UL)
+		else if (bytes != 0UL)
 		{
-			result = Module1.@new(num);
+			result = Module1.@new(bytes);
 		}
 		else
 		{
@@ -772,10 +772,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Destroy(std.dif* a)
 	{
-		ulong num = *(ulong*)a;
-		if (num != 0UL)
+		ulong pointer = *(ulong*)a;
+		if (pointer != 0UL)
 		{
-			Module1.delete((void*)num, 4UL);
+			Module1.delete((void*)pointer, 4UL);
 		}
 	}
 
@@ -795,10 +795,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Destroy(std.dig* a)
 	{
-		ulong num = *(ulong*)a;
-		if (num != 0UL)
+		ulong pointer = *(ulong*)a;
+		if (pointer != 0UL)
 		{
-			Module1.delete((void*)num, 8UL);
+			Module1.delete((void*)pointer, 8UL);
 		}
 	}
 

@@ -50,17 +50,17 @@ internal partial class Module1
         // and under-allocate.
         if (_Count > 209622091746699450uL)
             lyq();
-        ulong num = _Count * 88;
+        ulong bytes = _Count * 88;
         void* ptr;
         // Requests of 4096 bytes or more go through mwv and smaller nonzero ones through @new; the
         // release path has to match the allocator used here.
-        if (num >= 4096)
-            ptr = mwv(num);
-        else if (num != 0)
+        if (bytes >= 4096)
+            ptr = mwv(bytes);
+        else if (bytes != 0)
         {
             // A nonzero size below 4096, for example 46 elements × 88 = 4048 bytes, takes this
             // branch.
-            ptr = @new(num);
+            ptr = @new(bytes);
         }
         else
             ptr = null;
@@ -758,9 +758,9 @@ internal partial class Module1
     {
         // The buffer pointer is read out and the holder is cleared, so the caller takes ownership
         // and the holder no longer frees it.
-        sbyte* num = *(sbyte**)_Holder;
+        sbyte* buffer = *(sbyte**)_Holder;
         *(sbyte**)_Holder = null;
-        return num;
+        return buffer;
     }
 
     internal static unsafe sbyte* ReadBolPointer(msclr.interop.details.bol* _Holder)
@@ -1147,15 +1147,15 @@ internal partial class Module1
         // 144115188075855871 is ulong.MaxValue / 128, which guards the shift-sized multiply below.
         if (_Count > 144115188075855871uL)
             lyq();
-        ulong num = _Count * 128;
+        ulong bytes = _Count * 128;
         void* ptr;
         // The same split as AllocateAcfArray: requests of 4096 bytes or more go to mwv, smaller
         // ones to @new, and zero gives null.
-        if (num >= 4096)
-            ptr = mwv(num);
-        else if (num != 0)
+        if (bytes >= 4096)
+            ptr = mwv(bytes);
+        else if (bytes != 0)
         {
-            ptr = @new(num);
+            ptr = @new(bytes);
         }
         else
             ptr = null;
