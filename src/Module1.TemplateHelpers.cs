@@ -754,7 +754,7 @@ internal partial class Module1
         return 3;
     }
 
-    internal static unsafe sbyte* ReleaseBolPointer(msclr.interop.details.bol* _Holder)
+    internal static unsafe sbyte* ReleaseCharBufferPointer(msclr.interop.details.char_buffer* _Holder)
     {
         // The buffer pointer is read out and the holder is cleared, so the caller takes ownership
         // and the holder no longer frees it.
@@ -763,18 +763,18 @@ internal partial class Module1
         return buffer;
     }
 
-    internal static unsafe sbyte* ReadBolPointer(msclr.interop.details.bol* _Holder)
+    internal static unsafe sbyte* ReadCharBufferPointer(msclr.interop.details.char_buffer* _Holder)
     {
         return *(sbyte**)_Holder;
     }
 
-    internal static unsafe void FreeBolBuffer(msclr.interop.details.bol* _Holder)
+    internal static unsafe void FreeCharBuffer(msclr.interop.details.char_buffer* _Holder)
     {
         // The holder is not cleared, so a second call would pass the same pointer to ruw again.
         ruw(*(sbyte**)_Holder);
     }
 
-    internal static unsafe msclr.interop.details.bol* AllocateBolBuffer(msclr.interop.details.bol* _This, ulong _size)
+    internal static unsafe msclr.interop.details.char_buffer* AllocateCharBuffer(msclr.interop.details.char_buffer* _This, ulong _size)
     {
         *(sbyte**)_This = rvf(_size);
         return _This;

@@ -3,5 +3,5 @@ namespace msclr.interop.details
     /// <summary>
     /// A native character buffer's holder; its first field is the buffer.
     /// </summary>
-    public struct bol { }
+    public struct char_buffer { }
 }
