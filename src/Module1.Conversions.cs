@@ -25,7 +25,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorEquals(std.czd* a, std.czd* _Right)
 	{
-		return *(long*)a == *(long*)_Right != false;
+		return *(long*)a == *(long*)_Right;
 	}
 
 	/// <summary>
