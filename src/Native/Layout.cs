@@ -62,6 +62,7 @@ namespace Layout
     public struct FloatBlock { }
     public struct HistogramColors { }
     public struct Image { }
+    public struct ImageData { }
     public struct ImageHistogram { }
     public struct ImageLayer { }
     public struct ImageMetadata { }
@@ -80,6 +81,5 @@ namespace Layout
     public struct ccu { }
     public struct ccv { }
     public struct mipl_core { }
-    public struct ImageData { }
     public struct po { }
 }

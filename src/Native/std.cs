@@ -9,15 +9,29 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     public struct NativeString { }
     public struct lp { public struct _Copy_tag { } }
+    /// <summary>A byte vector: its start, its end and the end of its storage.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    public struct ByteVector { }
     public struct AdjustmentLayerPtr { }
+    public struct AdjustmentLayerPtrBase { }
     public struct BrushControllerSharedPtr { }
     public struct BrushLayerSharedPtr { }
     public struct BrushSettingSharedPtr { }
+    public struct ColorProfileSharedPtr { }
+    public struct EffectPtrBase { }
+    public struct EffectSharedPtr { }
+    public struct FileDataSharedPtr { }
     public struct HistogramColorsSharedPtr { }
+    public struct ImageDataSharedPtr { }
     public struct ImageHistogramSharedPtr { }
     public struct ImageLayerPtr { }
+    public struct ImageLayerPtrBase { }
+    public struct ImagePtrBase { }
+    public struct ImageSharedPtr { }
     public struct MaskDataSharedPtr { }
+    public struct MaskImagePtrBase { }
     public struct MaskImageSharedPtr { }
+    public struct ParameterSharedPtr { }
     public struct _Container_base0 { }
     public struct _Equal_allocators { }
     public struct _Facet_base { }
@@ -49,17 +63,10 @@ namespace std
     public struct awc { }
     public struct awe { }
     public struct azl { }
-    public struct FileDataSharedPtr { }
     public struct bhc { }
-    public struct ParameterSharedPtr { }
-    public struct EffectSharedPtr { }
     public struct bhm { }
-    public struct AdjustmentLayerPtrBase { }
-    public struct EffectPtrBase { }
-    public struct MaskImagePtrBase { }
     public struct bit { }
     public struct blm { }
-    public struct ImageLayerPtrBase { }
     public struct boj { }
     public struct bqm { }
     public struct bqp { }
@@ -105,11 +112,6 @@ namespace std
     public struct drd { }
     public struct dre { }
     public struct drg { }
-    /// <summary>A byte vector: its start, its end and the end of its storage.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 24)]
-    public struct ByteVector { }
-    public struct ColorProfileSharedPtr { }
-    public struct ImageDataSharedPtr { }
     public struct fl { }
     public struct fn { }
     public struct fr { }
@@ -121,8 +123,6 @@ namespace std
     public struct iz { }
     public struct jk { }
     public struct kh { }
-    public struct ImageSharedPtr { }
-    public struct ImagePtrBase { }
     public struct lg { }
     public struct ll { }
     public struct lv { }
